@@ -1,0 +1,52 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace PDaqTest.PDaqTaskRun
+{
+    partial class PDaqAcquireMvcTR
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.panelSubject.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // PDaqAcquireMvcTR
+            // 
+            this.Name = "PDaqAcquireMvcTR";
+            this.panelSubject.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+
+
+
+    }
+}
