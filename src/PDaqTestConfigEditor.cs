@@ -469,7 +469,7 @@ namespace PDaqTest
             // does not lose unsaved edits.
             PopulateTCD(true);
 
-            if (mMainTest.CallingParam)
+            if ((bool)mMainTest.CallingParam)
             {
                 // Only applies when CallingParam is true; otherwise no channel limit is checked
                 // here.

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Base;
 using DF;
-using SSI;
 using CommandManagement;
 using UIHelpers;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using UIHelpers;
 using Utilities;
-using PDaqTestConfig;
 using PDaqTest.PDaqUI;
 using Base;
 

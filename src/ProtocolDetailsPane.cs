@@ -6,9 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 
 using Infragistics.Win;
-using NationalInstruments.UI.WindowsForms;
 using Base;
-using DataFlowStuff;
 using PDaqTest.PDaqUI;
 using UIHelpers;
 using Utilities;

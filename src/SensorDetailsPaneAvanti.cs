@@ -12,7 +12,6 @@ using DF;
 using UIHelpersWpf;
 using Color = System.Windows.Media.Color;
 
-using Utilities = Utilities.Utilities;
 
 namespace PDaqTest
 {
@@ -359,7 +358,7 @@ namespace PDaqTest
             base.OnLoad(e);
             // The native message sets the item height of the drop-down, and setting the ItemHeight
             // property as well keeps the managed control matched to it.
-            Utilities.SendMessage(comboBoxCalibrations.Handle, Utilities.CB_SETITEMHEIGHT, -1, 32);
+            Utilities.Utilities.SendMessage(comboBoxCalibrations.Handle, Utilities.Utilities.CB_SETITEMHEIGHT, -1, 32);
             comboBoxCalibrations.ItemHeight = 32;
         }
 
@@ -386,7 +385,7 @@ namespace PDaqTest
             iConfig.SetConfigType();
             
             buttonChooseColor.BackColor = m_node.Sensor.ColorFamily;
-            buttonChooseColor.ForeColor = Utilities.CalcContrastingColor(m_node.Sensor.ColorFamily, 1d);
+            buttonChooseColor.ForeColor = Utilities.Utilities.CalcContrastingColor(m_node.Sensor.ColorFamily, 1d);
 
             // This cast throws if a sensor type does not implement IEMGSnapIn.
             panelSensorIcon.BackgroundImage = ((IEMGSnapIn)m_node.Sensor).Description.Icon;

@@ -4,17 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Data;
 
-using NationalInstruments.UI.WindowsForms;
 using DF;
 
 using Base;
 using Utilities;
 using UIHelpers;
-using DataBases;
-using DataBases.Containers;
-using Montage.Attributes.UIAttributes;
 using CommandManagement;
 using EW4App;
 
@@ -67,7 +62,7 @@ namespace PDaqTest.PDaqTaskRun
             base.ConfigureThePipe();
 
             // The rig database and pipeline configurations both come from the main test's TCD.
-            RigConfigDatabase rigDataBase = mMainTest.TCD;
+            PDaqTCD rigDataBase = mMainTest.TCD;
             PipelineConfigurationCollection pipeConfigs = mMainTest.TCD.PCC;
             PDaqBarFeedbackTaskSettings barFeedbackSettings = (PDaqBarFeedbackTaskSettings)mSettings;
 

@@ -57,7 +57,7 @@ namespace PDaqTest.PDaqTaskRun
         {
             base.ConfigureThePipe();
 
-            TestConfigurationData tcd = mMainTest.TCD;
+            PDaqTCD tcd = mMainTest.TCD;
             PipelineConfigurationCollection pcc = tcd.PCC;
             PDaqOffsetCompensateTaskSettings settings = (PDaqOffsetCompensateTaskSettings)mSettings;
 

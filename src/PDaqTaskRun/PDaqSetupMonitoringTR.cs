@@ -32,7 +32,7 @@ namespace PDaqTest.PDaqTaskRun
     {
       base.ConfigureThePipe();
 
-      TopConfigDescriptor tcd = mMainTest.TCD;
+      PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSetupMonitoringTaskSettings monitorSettings = (PDaqSetupMonitoringTaskSettings)mSettings;
       SensorBase sensorForFeedback = (SensorBase)monitorSettings.SensorForFeedback;
@@ -106,8 +106,8 @@ namespace PDaqTest.PDaqTaskRun
             //if the channel is not active we should not createt a plot.
             continue;
           }
-          if (sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Type != Trigno.ChannelTypes.EMG
-            && sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Type != Trigno.ChannelTypes.EVRELIX_EMG)
+          if (sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Type != DF.Trigno.ChannelTypes.EMG
+            && sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Type != DF.Trigno.ChannelTypes.EVRELIX_EMG)
           {
             // Non-EMG channels are switched off on the sensor itself, not just left out of the
             // plot, so the change lasts beyond this screen.

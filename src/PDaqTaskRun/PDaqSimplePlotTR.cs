@@ -5,9 +5,8 @@ using Base;
 using DF;
 using Utilities;
 using EW4App;
-using NationalInstruments.UI;
 using System.Windows.Forms;
-using static DF.Trigno;
+using DF.Trigno;
 
 namespace PDaqTest.PDaqTaskRun
 {
@@ -35,7 +34,7 @@ namespace PDaqTest.PDaqTaskRun
     {
       base.ConfigureThePipe();
 
-      TaskConfigDescription tcd = mMainTest.TCD;
+      PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSimplePlotTaskSettings userSettings = (PDaqSimplePlotTaskSettings)mSettings;
       POPlotCurveHWAcc poCurveHWAcc = new POPlotCurveHWAcc();
@@ -424,7 +423,7 @@ namespace PDaqTest.PDaqTaskRun
       // This runs the base configuration of the live pipe before building the download layout.
       base.ConfigureThePipe();
 
-      TaskConfigDescription tcd = mMainTest.TCD;
+      PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSimplePlotTaskSettings userSettings = (PDaqSimplePlotTaskSettings)mSettings;
       POPlotCurveHWAcc poCurveHWAcc = new POPlotCurveHWAcc();

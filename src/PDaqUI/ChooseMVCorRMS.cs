@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Base;
-using EMGSettings;
-using Settings;
 using System.Drawing;
 
 namespace PDaqTest.PDaqUI
@@ -91,7 +89,7 @@ namespace PDaqTest.PDaqUI
 
 		private void comboBoxWindowUnit_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			mSettings.RMSWindowTimeUnit = (Settings.PDaqTaskSettings.TimeUnit)comboBoxWindowUnit.SelectedIndex;
+			mSettings.RMSWindowTimeUnit = (PDaqTaskSettings.TimeUnit)comboBoxWindowUnit.SelectedIndex;
 		}
 
 		private void checkableGroupBoxUseNormalization_CheckedChanged(object sender, EventArgs e)

@@ -1,0 +1,434 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using Base;
+using DF;
+
+namespace PDaqTest.PDaqTaskSettingsUI
+{
+    /// <summary>
+    /// "Task Specific" page of the three MVC tasks. All of them choose the feedback sensor. Max Ref
+    /// (Force) and MVC (EMG RMS) also choose the channel and set the attempts, attempt time and rest
+    /// time; EMG adds the RMS window. Fixed Target Force has no acquisition: it takes the target
+    /// value (and its offset) that normalisation divides by.
+    /// Every control writes straight into the PDaqAcquireMvcTaskSettings.
+    /// </summary>
+    public class PDaqAcquireMvcTSUI : UserControl
+    {
+        public enum MvcSensorType
+        {
+            Fixed, EMG, Force
+        }
+
+        private PDaqTestMain mMainTest;
+        private PDaqAcquireMvcTaskSettings mSettings;
+        private MvcSensorType mType;
+        // Set while the constructor loads the settings, so that filling the channel combo keeps
+        // the stored channel instead of starting at the first one.
+        private bool mLoading;
+
+        public PDaqAcquireMvcTSUI(PDaqTestMain mainTest, PDaqAcquireMvcTaskSettings settings, MvcSensorType type)
+        {
+            mMainTest = mainTest;
+            mSettings = settings;
+            mType = type;
+            // Lays out the groups for the type too, before the control is scaled to its font.
+            InitializeComponent();
+
+            mLoading = true;
+            comboBoxFeedbackSensor.Items.Clear();
+            foreach (SensorBase sensor in ConfigSensors(mainTest))
+            {
+                comboBoxFeedbackSensor.Items.Add(sensor);
+            }
+            comboBoxFeedbackSensor.SelectedIndex = IndexOfSensor(comboBoxFeedbackSensor.Items, settings.SensorForFeedback);
+            FillChannels();
+
+            textBoxAttempts.Text = settings.NumberOfAttempts.ToString();
+            textBoxAttemptTime.Text = settings.AttemptTime.ToString();
+            textBoxRestTime.Text = settings.RestTimeMin.ToString();
+
+            PDaqAcquireMvcRmsTaskSettings rmsSettings = settings as PDaqAcquireMvcRmsTaskSettings;
+            if (rmsSettings != null)
+            {
+                textBoxRMSwidth.Text = rmsSettings.RMSWindowLength.ToString();
+                // The combo order is the order of TimeUnit: seconds, points.
+                comboBoxWindowUnit.SelectedIndex = (int)rmsSettings.RMSWindowTimeUnit;
+            }
+
+            textBoxTargetValue.Text = settings.AcquiredMvcValue.HasValue ? settings.AcquiredMvcValue.Value.ToString() : "";
+            textBoxTargetOffset.Text = settings.AcquiredMvcOffset.HasValue ? settings.AcquiredMvcOffset.Value.ToString() : "0";
+            mLoading = false;
+        }
+
+        // Shows the groups this type needs, one under the other, and sizes the control to them.
+        private void ArrangeForType()
+        {
+            bool rms = mType == MvcSensorType.EMG && mSettings is PDaqAcquireMvcRmsTaskSettings;
+            bool acquire = mType != MvcSensorType.Fixed;
+            bool fix = mType == MvcSensorType.Fixed;
+
+            // The channel is only read by the acquisition run.
+            labelChannel.Visible = acquire;
+            comboBoxChannel.Visible = acquire;
+            groupBoxFeedback.Height = acquire ? 82 : 55;
+
+            groupBoxAttempts.Visible = acquire;
+            groupBoxRMS.Visible = rms;
+            groupBoxTarget.Visible = fix;
+
+            // (Visible reads false until the control is shown, so the flags are used instead.)
+            int y = groupBoxFeedback.Bottom + 6;
+            GroupBox[] boxes = { groupBoxAttempts, groupBoxRMS, groupBoxTarget };
+            bool[] shown = { acquire, rms, fix };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                if (!shown[i])
+                    continue;
+                boxes[i].Top = y;
+                y = boxes[i].Bottom + 6;
+            }
+            this.Size = new System.Drawing.Size(groupBoxFeedback.Right + 3, y);
+        }
+
+        private static IEnumerable<SensorBase> ConfigSensors(PDaqTestMain mainTest)
+        {
+            if (mainTest == null || mainTest.TCD == null || mainTest.TCD.PCC == null || mainTest.TCD.PCC.Sensors == null)
+                return new SensorBase[0];
+            return mainTest.TCD.PCC.Sensors;
+        }
+
+        // The same object first; otherwise the sensor with the same user-assigned name.
+        private static int IndexOfSensor(System.Collections.IList items, SensorBase sensor)
+        {
+            if (sensor == null)
+                return -1;
+            for (int i = 0; i < items.Count; i++)
+                if (ReferenceEquals(items[i], sensor))
+                    return i;
+            for (int i = 0; i < items.Count; i++)
+                if (((SensorBase)items[i]).SameUserAssignedNameAs(sensor))
+                    return i;
+            return -1;
+        }
+
+        /// <summary>
+        /// Lists the active channels of the feedback sensor. The run counts chanIdex among the
+        /// active channels only, so the combo index is chanIdex.
+        /// </summary>
+        private void FillChannels()
+        {
+            comboBoxChannel.Items.Clear();
+            SensorBase sensor = comboBoxFeedbackSensor.SelectedItem as SensorBase;
+            if (sensor != null && sensor.Chans != null)
+            {
+                for (int i = 0; i < sensor.Chans.Count; i++)
+                {
+                    DF.Trigno.Channel chan = sensor.Chans[i];
+                    if (chan == null || !chan.Active)
+                        continue;
+                    comboBoxChannel.Items.Add(string.IsNullOrEmpty(chan.Name) ? "Channel " + (i + 1) : chan.Name);
+                }
+            }
+            if (comboBoxChannel.Items.Count == 0)
+                return;
+            // While loading, the stored channel is kept when the sensor still has it; a newly
+            // chosen sensor starts at its first active channel.
+            if (mLoading && mSettings.chanIdex >= 0 && mSettings.chanIdex < comboBoxChannel.Items.Count)
+                comboBoxChannel.SelectedIndex = mSettings.chanIdex;
+            else
+                comboBoxChannel.SelectedIndex = 0;
+        }
+
+        private void UpdateTargetUnits()
+        {
+            string units = null;
+            if (mSettings.SensorForFeedback != null)
+                units = mSettings.SensorForFeedback.Units();
+            labelTargetUnits.Text = string.IsNullOrEmpty(units) ? "" : units;
+        }
+
+        private void comboBoxFeedbackSensor_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            mSettings.SensorForFeedback = (SensorBase)comboBoxFeedbackSensor.SelectedItem;
+            FillChannels();
+            UpdateTargetUnits();
+        }
+
+        private void comboBoxChannel_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (comboBoxChannel.SelectedIndex < 0)
+                return;
+            mSettings.chanIdex = comboBoxChannel.SelectedIndex;
+        }
+
+        // Validating handlers: a value out of range or not a number flashes the box and keeps the
+        // focus there; a good one is stored and written back in its plain form.
+
+        private void textBoxAttempts_Validating(object sender, CancelEventArgs e)
+        {
+            if (mType == MvcSensorType.Fixed)
+                return;
+            int value;
+            if (int.TryParse(textBoxAttempts.Text, out value) && value >= 1 && value <= 100)
+            {
+                mSettings.NumberOfAttempts = value;
+                textBoxAttempts.Text = value.ToString();
+            }
+            else
+            {
+                Sysout.FlashControl(textBoxAttempts);
+                e.Cancel = true;
+            }
+        }
+
+        private void textBoxAttemptTime_Validating(object sender, CancelEventArgs e)
+        {
+            if (mType == MvcSensorType.Fixed)
+                return;
+            int value;
+            if (int.TryParse(textBoxAttemptTime.Text, out value) && value >= 1 && value <= 3600)
+            {
+                mSettings.AttemptTime = value;
+                textBoxAttemptTime.Text = value.ToString();
+            }
+            else
+            {
+                Sysout.FlashControl(textBoxAttemptTime);
+                e.Cancel = true;
+            }
+        }
+
+        private void textBoxRestTime_Validating(object sender, CancelEventArgs e)
+        {
+            if (mType == MvcSensorType.Fixed)
+                return;
+            double value;
+            if (double.TryParse(textBoxRestTime.Text, out value) && value >= 0 && value <= 60)
+            {
+                mSettings.RestTimeMin = value;
+                textBoxRestTime.Text = value.ToString();
+            }
+            else
+            {
+                Sysout.FlashControl(textBoxRestTime);
+                e.Cancel = true;
+            }
+        }
+
+        private void textBoxRMSwidth_Validating(object sender, CancelEventArgs e)
+        {
+            PDaqAcquireMvcRmsTaskSettings rmsSettings = mSettings as PDaqAcquireMvcRmsTaskSettings;
+            if (rmsSettings == null)
+                return;
+            double width;
+            if (double.TryParse(textBoxRMSwidth.Text, out width) && width > 0)
+            {
+                rmsSettings.RMSWindowLength = width;
+                textBoxRMSwidth.Text = width.ToString();
+            }
+            else
+            {
+                Sysout.FlashControl(textBoxRMSwidth);
+                e.Cancel = true;
+            }
+        }
+
+        private void comboBoxWindowUnit_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            PDaqAcquireMvcRmsTaskSettings rmsSettings = mSettings as PDaqAcquireMvcRmsTaskSettings;
+            if (rmsSettings == null || comboBoxWindowUnit.SelectedIndex < 0)
+                return;
+            rmsSettings.RMSWindowTimeUnit = (PDaqTaskSettings.TimeUnit)comboBoxWindowUnit.SelectedIndex;
+        }
+
+        // The target boxes are hidden but still validated for the other types, which must keep
+        // their acquired value; so they only write for Fixed.
+        private void textBoxTargetValue_Validating(object sender, CancelEventArgs e)
+        {
+            if (mType != MvcSensorType.Fixed)
+                return;
+            // Blank means no target yet: the run then asks for it.
+            if (textBoxTargetValue.Text.Trim().Length == 0)
+            {
+                mSettings.AcquiredMvcValue = null;
+                mSettings.ManuallyEnteredMVC = false;
+                textBoxTargetValue.Text = "";
+                return;
+            }
+            float value;
+            // Normalisation divides by it, so zero is refused; a negative value is a pull in the
+            // negative direction, as the acquisition run can also store.
+            if (float.TryParse(textBoxTargetValue.Text, out value) && value != 0)
+            {
+                mSettings.AcquiredMvcValue = value;
+                // Normalisation reads the offset together with the value, so a value never goes
+                // without one.
+                if (!mSettings.AcquiredMvcOffset.HasValue)
+                {
+                    float offset;
+                    mSettings.AcquiredMvcOffset = float.TryParse(textBoxTargetOffset.Text, out offset) ? offset : 0.0F;
+                }
+                mSettings.ManuallyEnteredMVC = false;
+                textBoxTargetValue.Text = value.ToString();
+            }
+            else
+            {
+                Sysout.FlashControl(textBoxTargetValue);
+                e.Cancel = true;
+            }
+        }
+
+        private void textBoxTargetOffset_Validating(object sender, CancelEventArgs e)
+        {
+            if (mType != MvcSensorType.Fixed)
+                return;
+            float value;
+            if (float.TryParse(textBoxTargetOffset.Text, out value))
+            {
+                mSettings.AcquiredMvcOffset = value;
+                textBoxTargetOffset.Text = value.ToString();
+            }
+            else
+            {
+                Sysout.FlashControl(textBoxTargetOffset);
+                e.Cancel = true;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Layout
+
+        private static Label MakeLabel(string name, string text, int x, int y)
+        {
+            Label label = new Label();
+            label.AutoSize = true;
+            label.Location = new System.Drawing.Point(x, y);
+            label.Name = name;
+            label.Text = text;
+            return label;
+        }
+
+        private static TextBox MakeTextBox(string name, int y, int tabIndex, CancelEventHandler validating)
+        {
+            TextBox box = new TextBox();
+            box.Location = new System.Drawing.Point(150, y);
+            box.Name = name;
+            box.Size = new System.Drawing.Size(120, 20);
+            box.TabIndex = tabIndex;
+            box.Validating += validating;
+            return box;
+        }
+
+        private static ComboBox MakeCombo(string name, int y, int tabIndex, EventHandler changed)
+        {
+            ComboBox combo = new ComboBox();
+            combo.DropDownStyle = ComboBoxStyle.DropDownList;
+            combo.Location = new System.Drawing.Point(150, y);
+            combo.Name = name;
+            combo.Size = new System.Drawing.Size(194, 21);
+            combo.TabIndex = tabIndex;
+            combo.SelectedIndexChanged += changed;
+            return combo;
+        }
+
+        private static GroupBox MakeGroup(string name, string text, int height, int tabIndex)
+        {
+            GroupBox box = new GroupBox();
+            box.Location = new System.Drawing.Point(3, 3);
+            box.Name = name;
+            box.Size = new System.Drawing.Size(354, height);
+            box.TabIndex = tabIndex;
+            box.TabStop = false;
+            box.Text = text;
+            return box;
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // Feedback sensor and channel
+            this.groupBoxFeedback = MakeGroup("groupBoxFeedback", "Feedback", 82, 0);
+            this.labelFeedbackSensor = MakeLabel("labelFeedbackSensor", "Feedback sensor", 6, 22);
+            this.comboBoxFeedbackSensor = MakeCombo("comboBoxFeedbackSensor", 19, 1, this.comboBoxFeedbackSensor_SelectedIndexChanged);
+            this.comboBoxFeedbackSensor.DisplayMember = "UserAssignedName";
+            this.labelChannel = MakeLabel("labelChannel", "Channel", 6, 49);
+            this.comboBoxChannel = MakeCombo("comboBoxChannel", 46, 2, this.comboBoxChannel_SelectedIndexChanged);
+            this.groupBoxFeedback.Controls.AddRange(new Control[] { this.labelFeedbackSensor, this.comboBoxFeedbackSensor, this.labelChannel, this.comboBoxChannel });
+            // Attempts
+            this.groupBoxAttempts = MakeGroup("groupBoxAttempts", "Attempts", 106, 1);
+            this.labelAttempts = MakeLabel("labelAttempts", "Number of attempts", 6, 22);
+            this.textBoxAttempts = MakeTextBox("textBoxAttempts", 19, 3, this.textBoxAttempts_Validating);
+            this.labelAttemptTime = MakeLabel("labelAttemptTime", "Attempt time (sec)", 6, 49);
+            this.textBoxAttemptTime = MakeTextBox("textBoxAttemptTime", 46, 4, this.textBoxAttemptTime_Validating);
+            this.labelRestTime = MakeLabel("labelRestTime", "Rest time (min)", 6, 76);
+            this.textBoxRestTime = MakeTextBox("textBoxRestTime", 73, 5, this.textBoxRestTime_Validating);
+            this.groupBoxAttempts.Controls.AddRange(new Control[] { this.labelAttempts, this.textBoxAttempts, this.labelAttemptTime, this.textBoxAttemptTime, this.labelRestTime, this.textBoxRestTime });
+            // RMS window (EMG)
+            this.groupBoxRMS = MakeGroup("groupBoxRMS", "RMS", 79, 2);
+            this.labelWindow = MakeLabel("labelWindow", "RMS Window", 6, 22);
+            this.textBoxRMSwidth = MakeTextBox("textBoxRMSwidth", 19, 6, this.textBoxRMSwidth_Validating);
+            this.labelWindowUnit = MakeLabel("labelWindowUnit", "RMS Window Unit", 6, 49);
+            this.comboBoxWindowUnit = MakeCombo("comboBoxWindowUnit", 46, 7, this.comboBoxWindowUnit_SelectedIndexChanged);
+            this.comboBoxWindowUnit.Items.AddRange(new object[] { "seconds", "points" });
+            this.groupBoxRMS.Controls.AddRange(new Control[] { this.labelWindow, this.textBoxRMSwidth, this.labelWindowUnit, this.comboBoxWindowUnit });
+            // Fixed target
+            this.groupBoxTarget = MakeGroup("groupBoxTarget", "Fixed Target", 79, 3);
+            this.labelTargetValue = MakeLabel("labelTargetValue", "Target (MVC) value", 6, 22);
+            this.textBoxTargetValue = MakeTextBox("textBoxTargetValue", 19, 8, this.textBoxTargetValue_Validating);
+            this.labelTargetUnits = MakeLabel("labelTargetUnits", "", 276, 22);
+            this.labelTargetOffset = MakeLabel("labelTargetOffset", "Offset", 6, 49);
+            this.textBoxTargetOffset = MakeTextBox("textBoxTargetOffset", 46, 9, this.textBoxTargetOffset_Validating);
+            this.groupBoxTarget.Controls.AddRange(new Control[] { this.labelTargetValue, this.textBoxTargetValue, this.labelTargetUnits, this.labelTargetOffset, this.textBoxTargetOffset });
+            // PDaqAcquireMvcTSUI
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.groupBoxFeedback);
+            this.Controls.Add(this.groupBoxAttempts);
+            this.Controls.Add(this.groupBoxRMS);
+            this.Controls.Add(this.groupBoxTarget);
+            this.Name = "PDaqAcquireMvcTSUI";
+            this.Size = new System.Drawing.Size(360, 300);
+            ArrangeForType();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private IContainer components = null;
+        private GroupBox groupBoxFeedback;
+        private Label labelFeedbackSensor;
+        private ComboBox comboBoxFeedbackSensor;
+        private Label labelChannel;
+        private ComboBox comboBoxChannel;
+        private GroupBox groupBoxAttempts;
+        private Label labelAttempts;
+        private TextBox textBoxAttempts;
+        private Label labelAttemptTime;
+        private TextBox textBoxAttemptTime;
+        private Label labelRestTime;
+        private TextBox textBoxRestTime;
+        private GroupBox groupBoxRMS;
+        private Label labelWindow;
+        private TextBox textBoxRMSwidth;
+        private Label labelWindowUnit;
+        private ComboBox comboBoxWindowUnit;
+        private GroupBox groupBoxTarget;
+        private Label labelTargetValue;
+        private TextBox textBoxTargetValue;
+        private Label labelTargetUnits;
+        private Label labelTargetOffset;
+        private TextBox textBoxTargetOffset;
+    }
+}
