@@ -24,7 +24,7 @@ namespace Base
     {
         static AppPrefs sInstance;
         public static AppPrefs Get() { return sInstance ?? (sInstance = new AppPrefs()); }
-        public AppPrefsValues Prefs { get; set; }
+        public AppPrefsValues Prefs { get; set; } = new AppPrefsValues();
     }
 
     public class ColorAttribute : Attribute
@@ -160,10 +160,12 @@ namespace Base
         }
     }
 
+    /// <summary>The host's application preferences, at the host's defaults.</summary>
     public class AppPrefsValues
     {
-        public double DefaultRmsWindowWidth { get; set; }
-        public double DefaultPreviewDurationSec { get; set; }
+        /// <summary>Seconds.</summary>
+        public double DefaultRmsWindowWidth { get; set; } = 0.125;
+        public double DefaultPreviewDurationSec { get; set; } = 10;
         public bool SaveFilePromptEnabled { get; set; }
         public bool ProceedDirectly { get; set; }
     }

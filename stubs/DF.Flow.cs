@@ -742,13 +742,13 @@ namespace DF
         {
             float x = r.X + 4;
             using (var b = new SolidBrush(Color.Silver)) g.DrawString(Name ?? "", font, b, x, r.Y + 2);
-            x += g.MeasureString((Name ?? "") + "  ", font).Width;
+            x += g.MeasureString(Name ?? "", font).Width + 8;
             foreach (var s in Strips)
             {
                 var c = Or(s.DP == null ? Color.Empty : s.DP.FGLineColor, Color.White);
                 string text = double.IsNaN(s.Latest) ? "-" : s.Latest.ToString("g4");
                 using (var b = new SolidBrush(c)) g.DrawString(text, font, b, x, r.Y + 2);
-                x += g.MeasureString(text + "  ", font).Width;
+                x += g.MeasureString(text, font).Width + 8;
             }
         }
 

@@ -59,6 +59,7 @@ namespace Infragistics.Win.UltraWinTabControl
         private readonly UltraTabs mTabs;
         private UltraTabSharedControlsPage mSharedControlsPage;
         private TabOrientation mTabOrientation;
+        private bool mInitializing;
 
         public UltraTabControl()
         {
@@ -68,8 +69,20 @@ namespace Infragistics.Win.UltraWinTabControl
             Controls.Add(mTabControl);
         }
 
-        public void BeginInit() { }
-        public void EndInit() { }
+        /// <summary>Until EndInit, tabs' pages stay where designer code put them (see ShowPage).</summary>
+        public void BeginInit()
+        {
+            mInitializing = true;
+        }
+
+        public void EndInit()
+        {
+            mInitializing = false;
+            for (int i = 0; i < mTabs.Count; i++)
+            {
+                ShowPage(mTabs[i]);
+            }
+        }
 
         /// <summary>
         /// Keeps the TabControl at this control's size at once, even while designer code has
@@ -156,15 +169,23 @@ namespace Infragistics.Win.UltraWinTabControl
             ShowPage(tab);
         }
 
+        /// <summary>
+        /// Puts the tab's page into its TabPage, filling it. While designer code is still
+        /// initializing, this waits for EndInit: the page's own layout (which fixes where its
+        /// anchored controls sit) must first run at the size the designer gave it.
+        /// </summary>
         internal void ShowPage(UltraTab tab)
         {
-            if (tab.Page == null)
+            if (tab.Page == null || mInitializing)
             {
                 return;
             }
             tab.Page.Controls.Clear();
             if (tab.TabPage != null)
             {
+                // The TabPage takes the page's size first, so docking does not squeeze the page
+                // before the TabControl gives the TabPage its real size.
+                tab.Page.Size = tab.TabPage.Size;
                 tab.TabPage.Dock = DockStyle.Fill;
                 tab.TabPage.Visible = true;
                 tab.Page.Controls.Add(tab.TabPage);

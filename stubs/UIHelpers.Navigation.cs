@@ -66,6 +66,35 @@ namespace UIHelpers
         public event EventHandler BackClick;
         public event EventHandler NextClick;
 
+        /// <summary>The strip is never lower than one line of its font, whatever height the owner's scaling gives it.</summary>
+        int LineHeight
+        {
+            get { return Font.Height + 12; }
+        }
+
+        void KeepTallEnough()
+        {
+            if (Height < LineHeight)
+                Height = LineHeight;
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, Math.Max(height, LineHeight), specified);
+        }
+
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            KeepTallEnough();
+        }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            KeepTallEnough();
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

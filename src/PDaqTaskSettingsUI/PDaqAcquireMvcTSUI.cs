@@ -45,6 +45,7 @@ namespace PDaqTest.PDaqTaskSettingsUI
             }
             comboBoxFeedbackSensor.SelectedIndex = IndexOfSensor(comboBoxFeedbackSensor.Items, settings.SensorForFeedback);
             FillChannels();
+            UpdateTargetUnits();
 
             textBoxAttempts.Text = settings.NumberOfAttempts.ToString();
             textBoxAttemptTime.Text = settings.AttemptTime.ToString();
