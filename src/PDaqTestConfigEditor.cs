@@ -191,6 +191,12 @@ namespace PDaqTest
             } // end if
         }
 
+        // The details pane is WPF; creating it here alone lets the rest of the tree work where WPF can't load.
+        private UserControl MakeSensorDetailsPane(TCESensorNode node)
+        {
+            return new SensorDetailsPaneAvanti(mMainTest, node);
+        }
+
         public void PopulateUI()
         {
             ConstructRightSidePanes();
@@ -421,7 +427,7 @@ namespace PDaqTest
                     UserControl sensorDetailsPane;
                     // A new details pane is created on every sensor selection; the shared panes
                     // are reused instead.
-                    sensorDetailsPane = new SensorDetailsPaneAvanti(mMainTest, (TCESensorNode)selectedNode);
+                    sensorDetailsPane = MakeSensorDetailsPane((TCESensorNode)selectedNode);
 
                     sensorDetailsPane.Dock = DockStyle.Fill;
                     RightSidePane.Clear();

@@ -97,6 +97,22 @@ namespace Base
             return base.ConvertTo(context, culture, value, destinationType);
         }
 
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        /// <summary>Finds the enum value by its description text or its name.</summary>
+        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            string text = value as string;
+            if (text != null)
+                foreach (object v in Enum.GetValues(mEnumType))
+                    if (text == (string)ConvertTo(context, culture, v, typeof(string)) || text == v.ToString())
+                        return v;
+            return base.ConvertFrom(context, culture, value);
+        }
+
         public static string GetEnumDetails(Enum value)
         {
             DetailsAttribute d = Attr<DetailsAttribute>(value);

@@ -289,7 +289,7 @@ namespace DF
     [Serializable]
     public class TestConfigurationDescriptor
     {
-        public TestConfigurationDescriptor() { PCC = new PipelineConfigurationCollection(); MetaTags = new List<string>(); SampleRate = 2000; }
+        public TestConfigurationDescriptor() { PCC = new PipelineConfigurationCollection(); MetaTags = new List<string>(); SampleRate = 2000; PrimaryInputSSName = DFHardwareInputBlock.DaqName; }
         public string Name { get; set; }
         public int SampleRate { get; set; }
         public PipelineConfigurationCollection PCC { get; set; }

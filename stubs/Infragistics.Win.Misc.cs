@@ -19,17 +19,18 @@ namespace Infragistics.Win.Misc
     }
 
     /// <summary>
-    /// A GroupBox with its caption and an expand/collapse button in a strip on its left (where the
-    /// designer code leaves room for the header); its panel fills the rest. Collapsing hides the
-    /// panel and raises ExpandedStateChanged; the owner reacts by resizing (both callers in
-    /// src/ dock the box and change their layout in the handler). A box that is not docked sizes
-    /// itself: ExpandedSize when expanded, the header strip's width when collapsed.
+    /// A GroupBox whose caption row carries an expand/collapse button (at its right end, so it
+    /// stays in reach when the box is collapsed to a strip); clicking the caption also toggles.
+    /// The panel fills the rest. Collapsing hides the panel and raises ExpandedStateChanged; the
+    /// owner reacts by resizing (both callers in src/ dock the box and change their layout in the
+    /// handler). A box that is not docked sizes itself: ExpandedSize when expanded, the caption
+    /// row's height when collapsed.
     /// </summary>
     public class UltraExpandableGroupBox : GroupBox, ISupportInitialize
     {
-        private const int HeaderWidth = 18;
+        private const int ToggleSize = 16;
 
-        private readonly Button mToggle = new Button();
+        private readonly Label mToggle = new Label();
         private readonly ContentPadding mContentPadding = new ContentPadding();
         private bool mExpanded = true;
         private Image mIndicatorCollapsed;
@@ -37,13 +38,15 @@ namespace Infragistics.Win.Misc
 
         public UltraExpandableGroupBox()
         {
-            mToggle.Dock = DockStyle.Left;
-            mToggle.Width = HeaderWidth;
-            mToggle.FlatStyle = FlatStyle.Flat;
-            mToggle.FlatAppearance.BorderSize = 0;
-            mToggle.TabStop = false;
+            mToggle.Size = new Size(ToggleSize, ToggleSize);
+            mToggle.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            mToggle.BorderStyle = BorderStyle.FixedSingle;
+            mToggle.TextAlign = ContentAlignment.MiddleCenter;
+            mToggle.ImageAlign = ContentAlignment.MiddleCenter;
+            mToggle.Cursor = Cursors.Hand;
             mToggle.Click += (s, e) => Expanded = !Expanded;
             Controls.Add(mToggle);
+            PlaceToggle();
             UpdateToggle();
         }
 
@@ -103,7 +106,7 @@ namespace Infragistics.Win.Misc
                     }
                     else if (!value)
                     {
-                        Width = HeaderWidth + Padding.Horizontal + 6;
+                        Height = ToggleSize + 4;
                     }
                 }
                 UpdateToggle();
@@ -118,17 +121,36 @@ namespace Infragistics.Win.Misc
             base.OnControlAdded(e);
             if (e.Control != mToggle)
             {
-                // Docked first (last in the z-order), so the panel fills what is left of it.
-                mToggle.SendToBack();
                 e.Control.Visible = mExpanded;
+                mToggle.BringToFront();
             }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            PlaceToggle();
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (e.Button == MouseButtons.Left && e.Y < DisplayRectangle.Top)
+            {
+                Expanded = !Expanded;
+            }
+        }
+
+        private void PlaceToggle()
+        {
+            mToggle.Location = new Point(Math.Max(0, Width - ToggleSize - 2), 0);
         }
 
         private void UpdateToggle()
         {
             Image image = mExpanded ? mIndicatorExpanded : mIndicatorCollapsed;
             mToggle.Image = image;
-            mToggle.Text = image != null ? "" : (mExpanded ? "<" : ">");
+            mToggle.Text = image != null ? "" : (mExpanded ? "-" : "+");
         }
     }
 

@@ -244,8 +244,13 @@ namespace Infragistics.Win.UltraWinDock
 
         public DockableWindow()
         {
-            Padding = new Padding(0, CaptionHeight, 0, 0);
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+        }
+
+        /// <summary>Below the caption strip; the pane's control fills it.</summary>
+        public override Rectangle DisplayRectangle
+        {
+            get { return new Rectangle(0, CaptionHeight, Width, Math.Max(0, Height - CaptionHeight)); }
         }
 
         public UltraDockManager Owner { get; set; }
@@ -278,16 +283,22 @@ namespace Infragistics.Win.UltraWinDock
 
         public UltraDockManager Owner { get; set; }
 
-        protected override void OnDockChanged(EventArgs e)
+        /// <summary>All but the gap on the side facing the host's middle.</summary>
+        public override Rectangle DisplayRectangle
         {
-            base.OnDockChanged(e);
-            switch (Dock)
+            get
             {
-                case DockStyle.Right: Padding = new Padding(Gap, 0, 0, 0); break;
-                case DockStyle.Left: Padding = new Padding(0, 0, Gap, 0); break;
-                case DockStyle.Top: Padding = new Padding(0, 0, 0, Gap); break;
-                case DockStyle.Bottom: Padding = new Padding(0, Gap, 0, 0); break;
-                default: Padding = Padding.Empty; break;
+                Rectangle r = ClientRectangle;
+                switch (Dock)
+                {
+                    case DockStyle.Right: r.X += Gap; r.Width -= Gap; break;
+                    case DockStyle.Left: r.Width -= Gap; break;
+                    case DockStyle.Top: r.Height -= Gap; break;
+                    case DockStyle.Bottom: r.Y += Gap; r.Height -= Gap; break;
+                }
+                r.Width = Math.Max(0, r.Width);
+                r.Height = Math.Max(0, r.Height);
+                return r;
             }
         }
 

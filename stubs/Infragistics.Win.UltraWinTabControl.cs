@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinTabControl
         /// </summary>
         internal void ShowPage(UltraTab tab)
         {
-            if (tab.Page == null || mInitializing)
+            if (tab.Page == null || mInitializing || (tab.TabPage != null && tab.TabPage.Parent == tab.Page))
             {
                 return;
             }

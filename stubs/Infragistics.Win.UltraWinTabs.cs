@@ -1,4 +1,4 @@
-// Stand-in for the Infragistics tab layout enums (commercial control library, not available): the settings that the tab control stand-in reads.
+// Stand-in for the Infragistics tab layout enums (commercial control library, not available): the tab settings that designer code names; the tab control stand-in reads TabOrientation.
 namespace Infragistics.Win.UltraWinTabs
 {
     public enum TabLayoutStyle

@@ -97,14 +97,16 @@ namespace UIHelpers
 
     /// <summary>
     /// Asks for the name of a new test run and the folders for its sample data and audio/video data; shows the
-    /// configuration, project, subject and operator it is for. The subject and operator are those passed in
-    /// unless set through SelectedSubject/SelectedOperator.
+    /// configuration and project it is for. The subject and operator are those passed in; in a quick run the user
+    /// may pick others (or type a new name) in two person selectors.
     /// </summary>
     public class DialogGetTestRunName : Form
     {
         readonly TextBox mRunName;
         readonly Label mSubjectLabel;
         readonly Label mOperatorLabel;
+        readonly UserSelector mSubjectSelector;
+        readonly UserSelector mOperatorSelector;
         readonly TextBox mSampleDataPath;
         readonly TextBox mAVDataPath;
         PersonRecord mSubject;
@@ -112,12 +114,20 @@ namespace UIHelpers
 
         public DialogGetTestRunName(string runName, string configName, string projectName, PersonRecord subject, PersonRecord operatorPerson, bool isQuickRun)
         {
-            TableLayoutPanel table = DialogParts.Prepare(this, isQuickRun ? "Quick Run" : "New Test Run", 440, 250, "Start", "Cancel");
+            TableLayoutPanel table = DialogParts.Prepare(this, isQuickRun ? "Quick Run" : "New Test Run", 440, 260, "Start", "Cancel");
             mRunName = DialogParts.AddRow(table, "Run name", new TextBox { Text = runName ?? "", Name = "textBoxRunName" });
             DialogParts.AddRow(table, "Configuration", new Label { Text = configName ?? "", AutoSize = true });
             DialogParts.AddRow(table, "Project", new Label { Text = projectName ?? "", AutoSize = true });
-            mSubjectLabel = DialogParts.AddRow(table, "Subject", new Label { AutoSize = true, Name = "labelSubject" });
-            mOperatorLabel = DialogParts.AddRow(table, "Operator", new Label { AutoSize = true, Name = "labelOperator" });
+            if (isQuickRun)
+            {
+                mSubjectSelector = DialogParts.AddRow(table, "Subject", new UserSelector { Name = "userSelectorSubject" });
+                mOperatorSelector = DialogParts.AddRow(table, "Operator", new UserSelector { Name = "userSelectorOperator" });
+            }
+            else
+            {
+                mSubjectLabel = DialogParts.AddRow(table, "Subject", new Label { AutoSize = true, Name = "labelSubject" });
+                mOperatorLabel = DialogParts.AddRow(table, "Operator", new Label { AutoSize = true, Name = "labelOperator" });
+            }
             mSampleDataPath = DialogParts.AddRow(table, "Sample data folder", new TextBox { Name = "textBoxSampleDataPath" });
             mAVDataPath = DialogParts.AddRow(table, "Audio/video folder", new TextBox { Name = "textBoxAVDataPath" });
             SelectedSubject = subject;
@@ -132,21 +142,27 @@ namespace UIHelpers
 
         public PersonRecord SelectedSubject
         {
-            get { return mSubject; }
+            get { return mSubjectSelector != null ? mSubjectSelector.SelectedUser : mSubject; }
             set
             {
                 mSubject = value;
-                mSubjectLabel.Text = DialogParts.PersonText(value);
+                if (mSubjectSelector != null)
+                    mSubjectSelector.SelectedUser = value;
+                else
+                    mSubjectLabel.Text = DialogParts.PersonText(value);
             }
         }
 
         public PersonRecord SelectedOperator
         {
-            get { return mOperator; }
+            get { return mOperatorSelector != null ? mOperatorSelector.SelectedUser : mOperator; }
             set
             {
                 mOperator = value;
-                mOperatorLabel.Text = DialogParts.PersonText(value);
+                if (mOperatorSelector != null)
+                    mOperatorSelector.SelectedUser = value;
+                else
+                    mOperatorLabel.Text = DialogParts.PersonText(value);
             }
         }
 
