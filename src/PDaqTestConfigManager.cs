@@ -621,6 +621,7 @@ namespace PDaqTest
 
 			mMainTest.TCD = new PDaqTCD();
 			mMainTest.TCD.Name = name;
+			mMainTest.TCD.PCC.Name = "ConfigFor:" + name;
 			mMainTest.DoSaveConfig();
 			DBTestDescriptionConfig newTDC = mMainTest.TestDescription.GetConfigsOwned(name)[0];
 			// Saving creates the record, and it is then placed in the folder currently being
@@ -729,6 +730,7 @@ namespace PDaqTest
 			mMainTest.TCD = newTCD;
 
 			mMainTest.TCD.Name = newName;
+			mMainTest.TCD.PCC.Name = "ConfigFor:" + newName;
 
 			// duplicate the PCC as well
 			DBPipelineConfiguration pcc = new DBPipelineConfiguration( mMainTest.TCD.PCCKey );

@@ -45,6 +45,8 @@ namespace PDaqTest.Tests
                 Assert.Equal(new[] { "New Test Configuration 1", "New Test Configuration 1 (copy 1)", "New Test Configuration 1 (copy 2)" }, Names(host));
                 var pipelines = host.Main.TestDescription.GetConfigsOwned().Select(c => ((DF.TestConfigurationDescriptor)c.ConfigObject).PCCKey).Distinct();
                 Assert.Equal(3, pipelines.Count());
+                var copy = (DF.TestConfigurationDescriptor)host.Main.TestDescription.GetConfigsOwned("New Test Configuration 1 (copy 1)")[0].ConfigObject;
+                Assert.Equal("ConfigFor:New Test Configuration 1 (copy 1)", new DBPipelineConfiguration(copy.PCCKey).Name);
             }
         }
 
