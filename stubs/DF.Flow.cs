@@ -377,6 +377,7 @@ namespace DF
             mPaused = false;
             DataFlowing = false;
             ReadyToPlay = true;
+            DFStorageManagerBlock.EndRun();
             DFOutputManagerBlock.Repaint();
             if (!report) return;
 
@@ -463,6 +464,16 @@ namespace DF
                 list.Add(ch);
             }
             if (CurrentDataset != null) mByDataset[CurrentDataset] = list;
+        }
+
+        /// <summary>Writes the run's stored samples into the store under the current dataset, one channel per path name.</summary>
+        internal void EndRun()
+        {
+            if (CurrentDataset == null) return;
+            CurrentDataset.SampleRate = DFController.Get().FeedRate;
+            foreach (var ch in StoredChannels(CurrentDataset))
+                CurrentDataset.Channels[ch.Name] = new List<float>(ch.Samples);
+            CurrentDataset.CommitModifications();
         }
 
         internal void ClearLive()
