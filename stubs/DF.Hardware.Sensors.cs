@@ -144,8 +144,21 @@ namespace DF
             resolution = c != null ? (c.MaxValue - c.MinValue) / 65536.0 : 0.0;
         }
 
+        int mSamplingMode;
+        /// <summary>Set while Init is false, the sensor is set up again in that mode: all its channels are active, and Init is true.</summary>
+        public int SensorSamplingMode
+        {
+            get { return mSamplingMode; }
+            set
+            {
+                mSamplingMode = value;
+                if (Init) return;
+                foreach (Channel c in Chans) c.Active = true;
+                Init = true;
+            }
+        }
+
         // Settings the (WPF) sensor-mode pane edits; kept as they are.
-        public int SensorSamplingMode { get; set; }
         public int dio_1 { get; set; }
         public int dio_2 { get; set; }
         public int dio_3 { get; set; }

@@ -39,6 +39,16 @@ namespace PDaqTest.Tests
             return host.Main.ConfigPane.TestRunPane;
         }
 
+        /// <summary>Lets the window work until <paramref name="done"/> holds, for at most <paramref name="seconds"/>.</summary>
+        static bool Until(Func<bool> done, double seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            return done();
+        }
+
+        static PDaqTaskRun.PDaqTaskRunner Runner(Host host) { return host.Main.ConfigPane.CurrentPane as PDaqTaskRun.PDaqTaskRunner; }
+
         static string Csv(params double[][] columns)
         {
             string path = Path.Combine(Path.GetTempPath(), "pdaq-samples-" + Guid.NewGuid().ToString("N") + ".csv");
@@ -75,6 +85,54 @@ namespace PDaqTest.Tests
                 Assert.Equal(rep.Key, ds.RepRunLink);
                 Assert.Equal(DB.Get().All<DBSetRun>().Single().Key, rep.ForSetRunLink);
                 Assert.Equal(host.Main.TestRun.Key, ds.TestRunLink);
+            }
+        }
+    
+        [Fact]
+        public void SignalPreviewStartsByItselfAndShowsOnlyTheFeedbackSensorsEmg()
+        {
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, null);
+            using (Host host = new Host(lite: false))
+            {
+                SensorTrignoDefault sensor = new SensorTrignoDefault();
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor, new SensorTrignoDefault() },
+                    new PDaqSetupMonitoringTaskSettings { SensorForFeedback = sensor, OperatorPlotStyle = PDaqSetupMonitoringTaskSettings.PlotStyle.RMS });
+                runPane.RunTaskAt(0);
+                Assert.False(DFController.Get().DataFlowing);
+                Assert.True(Until(() => DFController.Get().DataFlowing, 6));
+                Assert.Equal(new[] { "Wireless EMG + ACC: EMG" }, DFController.Get().CDPList.Select(p => p.Name));
+                Assert.IsType<FilterSlidingRMS>(DFController.Get().CDPList[0].InputFilterStackBlock.FilterInstances.Single());
+                Drive.Field<Button>(Runner(host), "buttonStop").PerformClick();
+                Assert.True(Until(() => sensor.Chans.All(c => c.Active)));
+            }
+        }
+    
+        [Fact]
+        public void OffsetCompensationListsMeanAndDeviationAndSaveCorrectsLaterSamples()
+        {
+            // 50 in the first second, then 9 and 11 in turn: mean 10, deviation 1 over 1 to 2 s.
+            double[] force = Enumerable.Range(0, 4000).Select(i => i < 2000 ? 50.0 : 10 + (i % 2 == 0 ? -1 : 1)).ToArray();
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, Csv(force));
+            using (Host host = new Host())
+            {
+                SensorForce sensor = new SensorForce();
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, new PDaqOffsetCompensateTaskSettings());
+                runPane.RunTaskAt(0);
+                Assert.True(Until(() => DFController.Get().DataFlowing, 6));
+                DFController.Get().DeliverFrames(5000);
+                PDaqTaskRun.OffsetCompensateCtrl ctrl = Drive.Field<PDaqTaskRun.OffsetCompensateCtrl>(Runner(host), "m_mainCtrl");
+                ListView list = Drive.Field<ListView>(ctrl, "listViewChannels");
+                Assert.True(Until(() => list.Items.Count == 1));
+                Assert.Equal(new[] { "10 N", "1 N" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(i => i.Text));
+
+                ctrl.ButtonSave.PerformClick();
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(5000);
+                Assert.True(Until(() => list.Items.Count == 1 && list.Items[0].SubItems[1].Text == "0 N"));
+                Assert.Equal(40f, DB.Get().All<DBDataset>().Last().Channels.Values.Single()[0]);
+
+                ctrl.ButtonReset.PerformClick();
+                Assert.Equal(0, DFController.Get().DFStorageManagerBlock.GetSTMChanForCDP(DFController.Get().CDPList[0]).OriginChannel.ExternalOffset);
             }
         }
     }
