@@ -135,5 +135,90 @@ namespace PDaqTest.Tests
                 Assert.Equal(0, DFController.Get().DFStorageManagerBlock.GetSTMChanForCDP(DFController.Get().CDPList[0]).OriginChannel.ExternalOffset);
             }
         }
+    
+        [Fact]
+        public void MvcIsThePeakRmsAroundTheMarkersLessTheOffset()
+        {
+            // 0.1 at rest, a burst of amplitude 2 from 3 s to 4 s.
+            double[] emg = Enumerable.Range(0, 22000).Select(i => i >= 6000 && i < 8000 ? 2 * Math.Sin(i / 5.0) : 0.1).ToArray();
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, Csv(emg));
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                var mvc = new PDaqAcquireMvcRmsTaskSettings { SensorForFeedback = sensor, NumberOfAttempts = 1, AttemptTime = 1 };
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, mvc);
+                runPane.RunTaskAt(0);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(22000);
+                Assert.True(Until(() => mvc.AcquiredMvcValue != null));
+
+                double[] rms = Enumerable.Range(0, 22000).Select(i => Math.Sqrt(emg.Skip(Math.Max(0, i - 249)).Take(Math.Min(250, i + 1)).Average(v => v * v))).ToArray();
+                double offset = emg.Average();
+                Assert.Equal(offset, mvc.AcquiredMvcOffset.Value, 3);
+                Assert.Equal(rms.Max() - offset, mvc.AcquiredMvcValue.Value, 3);
+                Assert.Equal(mvc.AcquiredMvcValue.Value.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US")), host.Main.RepRun.Props["MVC"]);
+                Assert.False(mvc.ManuallyEnteredMVC);
+            }
+        }
+
+        [Fact]
+        public void MvcAttemptsPauseTheFlowInTheRestAndNextMvcResumesIt()
+        {
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, null);
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, new PDaqAcquireMvcRmsTaskSettings { SensorForFeedback = sensor, NumberOfAttempts = 2 });
+                runPane.RunTaskAt(0);
+                var runner = Runner(host);
+                Drive.Field<Button>(runner, "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(100);
+                object countdown = Drive.Field<object>(runner, "countdownLabelOperator");
+                Button nextMvc = Drive.Field<Button>(runner, "buttonCustomAction");
+                for (int step = 0; step < 3; step++)   // get ready, contract, rest: paused 5 s into the rest
+                    Drive.Call(runner, "countdownLabelOperator_CountdownDone", countdown, EventArgs.Empty);
+                Assert.True(DFController.Get().Paused);
+                Assert.True(DFController.Get().DataFlowing);
+                Assert.True(nextMvc.Enabled);
+
+                nextMvc.PerformClick();
+                Assert.False(DFController.Get().Paused);
+                Assert.False(nextMvc.Enabled);
+            }
+        }
+
+        [Fact]
+        public void FixedTargetForceTakesTheTypedMvcAsksAgainWhenNothingParsesAndClearMvcEmptiesIt()
+        {
+            using (Host host = new Host())
+            {
+                SensorForce sensor = new SensorForce();
+                var fixedMvc = new PDaqFixedMVCTaskSettings { SensorForFeedback = sensor };
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, fixedMvc);
+                int asked = 0;
+                Drive.Answer<UIHelpers.DialogGetMVC>(d =>
+                {
+                    asked++;
+                    d.MvcValueText = "abc"; d.MvcOffsetText = "";
+                    Drive.Answer<UIHelpers.DialogGetMVC>(d2 => { asked++; d2.MvcValueText = "250"; d2.MvcOffsetText = "1.5"; });
+                });
+                runPane.RunTaskAt(0);
+                Assert.Equal(2, asked);
+                Assert.Equal(250f, fixedMvc.AcquiredMvcValue);
+                Assert.Equal(1.5f, fixedMvc.AcquiredMvcOffset);
+                Assert.True(fixedMvc.Completed);
+
+                Drive.Answer<UIHelpers.DialogGetMVC>(d => { }, DialogResult.Cancel);
+                runPane.RunTaskAt(0);
+                Assert.Null(fixedMvc.AcquiredMvcValue);
+                Assert.Equal(0, host.Main.TCD.CurrentTaskIndex);
+
+                fixedMvc.AcquiredMvcValue = 3;
+                Drive.Field<PDaqUI.ProtocolSequenceView>(runPane, "protocolSequenceView").SelectedIndex = 0;
+                Drive.Click(runPane, "clearMVCToolStripMenuItem_Click");
+                Assert.Null(fixedMvc.AcquiredMvcValue);
+                Assert.False(fixedMvc.Completed);
+            }
+        }
     }
 }
