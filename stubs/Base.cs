@@ -39,11 +39,35 @@ namespace Base
         public string Url { get; set; }
     }
 
+    /// <summary>Exports test runs to one text file in the target folder, named after the export.</summary>
     public class DBExportCmd
     {
-        public DBExportCmd(string name, string targetPath) { }
+        public DBExportCmd(string name, string targetPath)
+        {
+            TestRuns = new Dictionary<string, DBTestRun>();
+            TargetFilePath = System.IO.Path.Combine(targetPath, name + ".csv");
+        }
         public Dictionary<string, DBTestRun> TestRuns { get; set; }
         public string TargetFilePath { get; set; }
+
+        /// <summary>Writes every rep of each test run: a line naming run, task and rep, a header of channel names, then
+        /// one row per sample with its time in seconds.</summary>
+        public void Do()
+        {
+            var ic = System.Globalization.CultureInfo.InvariantCulture;
+            using (var w = new System.IO.StreamWriter(TargetFilePath))
+                foreach (DBTestRun run in TestRuns.Values)
+                    foreach (DBDataset ds in DB.Get().Items<DBDataset>().Where(d => d.TestRunLink == run.Key).OrderBy(d => d.Key))
+                    {
+                        DBSetRun set = DB.Get().Find<DBSetRun>(ds.SetRunLink);
+                        w.WriteLine("# " + run.Name + ", " + (set == null ? "" : set.Name) + ", " + ds.Name + ", " + ds.SampleRate + " samples/s");
+                        w.WriteLine("time_s," + string.Join(",", ds.Channels.Keys));
+                        int rows = ds.Channels.Values.Select(c => c.Count).DefaultIfEmpty(0).Max();
+                        for (int i = 0; i < rows; i++)
+                            w.WriteLine(((double)i / Math.Max(1, ds.SampleRate)).ToString(ic) + ","
+                                + string.Join(",", ds.Channels.Values.Select(c => i < c.Count ? c[i].ToString(ic) : "")));
+                    }
+        }
     }
 
     public class DetailsAttribute : Attribute

@@ -167,8 +167,8 @@ namespace PDaqTest.PDaqTaskRun
                     if (sensorSettings != null && PlotAsFeedback(sensor, cdp))
                     {
                         // This is overwritten for each feedback channel, so the drag bar uses the
-                        // maximum of the last feedback channel visited.
-                        currentMaxValue = sensor.Chans[sensor.OwnedCDPDs.IndexOf(cdp)].MaxValue;
+                        // maximum of the last feedback channel visited; a normalised channel reads 0 to 100.
+                        currentMaxValue = sensorSettings.UseNormalization ? 100 : sensor.Chans[sensor.OwnedCDPDs.IndexOf(cdp)].MaxValue;
                         ChannelDataPath feedbackCDP = cdp.MakeCDP();
                         // The suffix tells this path apart from the operator path, which is made
                         // from the same description further down.

@@ -192,7 +192,7 @@ namespace PDaqTest.PDaqTaskRun
                                 if (subSensorSettings.MVCSettings is PDaqAcquireMvcRmsTaskSettings)
                                 {
                                     var mvcSettings = (PDaqAcquireMvcRmsTaskSettings)subSensorSettings.MVCSettings;
-                                    if (s.SensorDataType == SensorBase.ESensorDataType.Force)
+                                    if (s.SensorDataType == SensorBase.ESensorDataType.EMGSignal)
                                     {
                                         // A later RMS filter made with different window settings
                                         // is discarded while an earlier one is already on the
@@ -228,7 +228,7 @@ namespace PDaqTest.PDaqTaskRun
                                 feedbackTracePath.OutputFilterStackBlock.FilterInstances.Add(fsn);
                             }                           
                             
-                            else if (s.SensorDataType == SensorBase.ESensorDataType.Force)
+                            else if (s.SensorDataType == SensorBase.ESensorDataType.EMGSignal)
                             {
                                 FilterSlidingRMS rms = MakeRMSFilter(subSensorSettings.RMSWindowLength, subSensorSettings.RMSWindowTimeUnit, (int)(s.Chans[s.OwnedCDPDs.IndexOf(cdpd)].SamplesPerFrame * 74.07407407407408),false);
                                 if (filterRMS == null)
@@ -236,7 +236,7 @@ namespace PDaqTest.PDaqTaskRun
                                     filterRMS = DFController.Get().DFInputFilterStackBlock.AddFilter(rms);
                                 }
                                 feedbackTracePath.InputFilterStackBlock.FilterInstances.Add(filterRMS);        
-                            } //end force  
+                            } //end EMG  
                             
                             else if (s.SensorDataType == SensorBase.ESensorDataType.Acceleration || s.SensorDataType == SensorBase.ESensorDataType.Angle)
                             {

@@ -13,10 +13,24 @@ namespace PDaqTest.Tests
         public PDaqTestMain Main;
         public Form Window;
 
+        /// <summary>Dialogs that nobody answered within 5 s: closed, so that a test fails instead of hanging.</summary>
+        public readonly System.Collections.Generic.List<string> Unanswered = new System.Collections.Generic.List<string>();
+        readonly Timer mWatchdog = new Timer { Interval = 5000 };
+
         public Host(bool lite = true)
         {
             DB.UseFolder(Folder);
             Start(lite);
+            mWatchdog.Tick += (s, e) =>
+            {
+                foreach (Form f in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (f.Modal && f.Visible)
+                    {
+                        Unanswered.Add(f.Text + ": " + string.Join(" ", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<Control>(f.Controls), c => c.Text)));
+                        f.DialogResult = DialogResult.Cancel;
+                    }
+            };
+            mWatchdog.Start();
         }
 
         /// <summary>Starts the plug-in again on the same store, as the next start of the example does.</summary>
@@ -35,8 +49,11 @@ namespace PDaqTest.Tests
 
         public void Dispose()
         {
+            mWatchdog.Dispose();
             Window.Dispose();
             try { Directory.Delete(Folder, true); } catch (IOException) { }
+            if (Unanswered.Count > 0)
+                throw new InvalidOperationException("Unanswered dialogs: " + string.Join("; ", Unanswered));
         }
     }
 }

@@ -49,6 +49,12 @@ namespace PDaqTest.Tests
 
         static PDaqTaskRun.PDaqTaskRunner Runner(Host host) { return host.Main.ConfigPane.CurrentPane as PDaqTaskRun.PDaqTaskRunner; }
 
+        /// <summary>RMS over the last <paramref name="width"/> samples (fewer at the start), as a sliding RMS filter gives it.</summary>
+        static double[] SlidingRms(double[] x, int width)
+        {
+            return Enumerable.Range(0, x.Length).Select(i => Math.Sqrt(x.Skip(Math.Max(0, i - width + 1)).Take(Math.Min(width, i + 1)).Average(v => v * v))).ToArray();
+        }
+
         static string Csv(params double[][] columns)
         {
             string path = Path.Combine(Path.GetTempPath(), "pdaq-samples-" + Guid.NewGuid().ToString("N") + ".csv");
@@ -79,8 +85,9 @@ namespace PDaqTest.Tests
                 DBDataset ds = DB.Get().All<DBDataset>().Single();
                 const string emgName = "Wireless EMG + ACC: EMG";
                 Assert.Equal(emg.Take(2000).Select(v => (float)v), ds.Channels[emgName]);
-                for (int i = 249; i < 2000; i += 97)
-                    Assert.Equal(Math.Sqrt(emg.Skip(i - 249).Take(250).Average(v => v * v)), ds.Channels[emgName + ".rms"][i], 4);
+                double[] rms = SlidingRms(emg.Take(2000).ToArray(), 250);
+                for (int i = 0; i < 2000; i += 97)
+                    Assert.Equal(rms[i], ds.Channels[emgName + ".rms"][i], 4);
                 DBRepRun rep = DB.Get().All<DBRepRun>().Single();
                 Assert.Equal(rep.Key, ds.RepRunLink);
                 Assert.Equal(DB.Get().All<DBSetRun>().Single().Key, rep.ForSetRunLink);
@@ -152,7 +159,7 @@ namespace PDaqTest.Tests
                 DFController.Get().DeliverFrames(22000);
                 Assert.True(Until(() => mvc.AcquiredMvcValue != null));
 
-                double[] rms = Enumerable.Range(0, 22000).Select(i => Math.Sqrt(emg.Skip(Math.Max(0, i - 249)).Take(Math.Min(250, i + 1)).Average(v => v * v))).ToArray();
+                double[] rms = SlidingRms(emg, 250);
                 double offset = emg.Average();
                 Assert.Equal(offset, mvc.AcquiredMvcOffset.Value, 3);
                 Assert.Equal(rms.Max() - offset, mvc.AcquiredMvcValue.Value, 3);
@@ -218,6 +225,131 @@ namespace PDaqTest.Tests
                 Drive.Click(runPane, "clearMVCToolStripMenuItem_Click");
                 Assert.Null(fixedMvc.AcquiredMvcValue);
                 Assert.False(fixedMvc.Completed);
+            }
+        }
+    
+        /// <summary>An EMG sensor, an MVC (EMG RMS) task that has acquired an MVC of 2 with offset 0.1, and the
+        /// feedback task normalised to it; the samples of the EMG sensor are <paramref name="emg"/>.</summary>
+        static PDaqTestRun StartFeedbackTest(Host host, double[] emg, PDaqTaskSettings feedback, SubjectSensorSettingsList subject, SensorList operatorSensors, out PDaqAcquireMvcTaskSettings mvc)
+        {
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, Csv(emg));
+            SensorEMG sensor = new SensorEMG();
+            mvc = new PDaqAcquireMvcRmsTaskSettings { SensorForFeedback = sensor };
+            subject.Add(new SubjectSensorSettings { Sensor = sensor, UseNormalization = true, MVCSettings = mvc });
+            operatorSensors.Add(sensor);
+            PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, mvc, feedback);
+            mvc.AcquiredMvcValue = 2;   // as the MVC task, run first, leaves them
+            mvc.AcquiredMvcOffset = 0.1f;
+            return runPane;
+        }
+
+        static float[] Output(string pathName)
+        {
+            return DFController.Get().DFOutputManagerBlock.GetOChanForCDP(DFController.Get().CDPList.Single(p => p.Name == pathName)).Samples.ToArray();
+        }
+
+        [Fact]
+        public void BarFeedbackAsksForAnMvcTypedByHandAndFeedsTheBarWithTheNormalisedRms()
+        {
+            double[] emg = Enumerable.Range(0, 4000).Select(i => (i / 2000.0 + 0.5) * Math.Sin(i / 7.0)).ToArray();
+            using (Host host = new Host())
+            {
+                var bar = new PDaqBarFeedbackTaskSettings { RunTime = 2, TargetContraction = 50 };
+                PDaqAcquireMvcTaskSettings mvc;
+                PDaqTestRun runPane = StartFeedbackTest(host, emg, bar, bar.SensorSettingsForSubject, bar.SensorsForOperator, out mvc);
+
+                mvc.ManuallyEnteredMVC = true;
+                Drive.Answer<UIHelpers.DialogGetMVC>(d => { }, DialogResult.Cancel);
+                runPane.RunTaskAt(1);
+                Assert.False(bar.Completed);
+                Assert.Null(mvc.AcquiredMvcValue);
+                Assert.Same(runPane, host.Main.ConfigPane.CurrentPane);
+
+                mvc.ManuallyEnteredMVC = false;
+                mvc.AcquiredMvcValue = 2;
+                mvc.AcquiredMvcOffset = 0.1f;
+                runPane.RunTaskAt(1);
+                POBarGraph graph = DFController.Get().DFOutputManagerBlock.Outputs.OfType<POBarGraph>().Single();
+                Assert.Equal(50f, graph.DragBarValue);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(4000);
+                float[] fed = Output("EMG.feedback");
+                double[] rms = SlidingRms(emg, 250);
+                for (int i = 0; i < 4000; i += 131)
+                    Assert.Equal(100 * (rms[i] - 0.1) / 2, fed[i], 3);
+            }
+        }
+
+        [Fact]
+        public void ProfileTrackingDrawsTheTrajectoryAfterTheDelayBesideTheNormalisedEmgRms()
+        {
+            double[] emg = Enumerable.Range(0, 6000).Select(i => Math.Sin(i / 7.0)).ToArray();
+            string trajectory = Path.Combine(Path.GetTempPath(), "pdaq-trajectory-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(trajectory, new[] { "time,value", "0,10", "1,50", "2,20" });
+            using (Host host = new Host())
+            {
+                var track = new PDaqDataCollectComplexTaskSettings { RunTime = 3, InitialDelaySec = 1, TrajectoryFile = trajectory };
+                PDaqAcquireMvcTaskSettings mvc;
+                PDaqTestRun runPane = StartFeedbackTest(host, emg, track, track.SensorSettingsForSubject, track.SensorsForOperator, out mvc);
+                runPane.RunTaskAt(1);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(6000);
+
+                float[] trace = Output("Feedback Trace");
+                Assert.Equal(10f, trace[1000], 3);   // held through the 1 s delay
+                Assert.Equal(30f, trace[3000], 3);   // half way from 10 to 50
+                Assert.Equal(35f, trace[5000], 3);   // half way from 50 to 20
+                float[] fed = Output("EMG.feedback");
+                double[] rms = SlidingRms(emg, 250);
+                for (int i = 0; i < 6000; i += 131)
+                    Assert.Equal(100 * (rms[i] - 0.1) / 2, fed[i], 3);
+
+                Drive.Field<Button>(Runner(host), "buttonDone").PerformClick();
+                Assert.DoesNotContain(host.Main.TCD.PCC.Sensors, x => x.UserAssignedName == "Feedback Trace");
+            }
+        }
+    
+        [Fact]
+        public void AnalyzeExportsTheRecordedRepsToTheChosenFolderAndOpensTheFile()
+        {
+            double[] emg = Enumerable.Range(0, 2000).Select(i => i / 1000.0).ToArray();
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, Csv(emg));
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pdaq-export-" + Guid.NewGuid().ToString("N"))).FullName;
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                var plot = new PDaqSimplePlotTaskSettings { RunTime = 1 };
+                plot.SensorsForOperator.Add(sensor);
+                var analyze = new PDaqTestExportTaskSettings();
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, plot, analyze);
+                host.Main.TCD.PDaqTasks.Reverse();
+                Assert.Equal(new[] { analyze.Name + " must be the last task in the workflow." }, analyze.Validate(host.Main));
+                host.Main.TCD.PDaqTasks.Reverse();
+
+                runPane.RunTaskAt(0);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(2000);
+                Assert.True(Until(() => Runner(host) == null || DFController.Get().ReadyToPlay));
+                Drive.Field<Button>(Runner(host), "buttonDone").PerformClick();
+
+                Timer answer = new Timer { Interval = 50 };
+                answer.Tick += (o, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible);
+                    if (f == null) return;
+                    answer.Dispose();
+                    var dialog = (FolderBrowserDialog)f.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                    dialog.SelectedPath = folder;
+                    f.DialogResult = DialogResult.OK;
+                };
+                answer.Start();
+                runPane.RunTaskAt(1);
+                string file = Path.Combine(folder, host.Main.TestRun.Name + ".csv");
+                Assert.Equal(file, Utilities.Utilities.OpenedFiles.Last());
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal("time_s,EMG", lines[1]);
+                Assert.Equal(2002, lines.Length);
+                Assert.Equal("0.5,1", lines[1002]);
             }
         }
     }
