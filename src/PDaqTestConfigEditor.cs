@@ -211,8 +211,7 @@ namespace PDaqTest
         {
             mMainTest.ConfigPane.BreadcrumbNavigator.SetSize(1);
             mMainTest.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Add(new UIHelpers.Breadcrumb("Configuration: " + mMainTest.TCD.Name, true));
-            // This handler is added on every populate and removed only once in the back and next
-            // handlers, so repeated populates can leave several subscriptions.
+            mMainTest.ConfigPane.BreadcrumbNavigator.BackClick -= buttonBack_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.BackClick += buttonBack_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.Invalidate();
             subjectOperatorPane.SubjectSelector.SelectedUser = mMainTest.TCD.Subject;

@@ -448,7 +448,14 @@ namespace PDaqTest
                 // The task runner prepares before the base class and the controller start the
                 // flow. Chart plotter mode is entered only if the controller reports that the
                 // start succeeded.
-                this.ConfigPane.LoadedTaskRunner.PreStartDF();
+                try
+                {
+                    this.ConfigPane.LoadedTaskRunner.PreStartDF();
+                }
+                catch (OperationCanceledException)
+                {
+                    return;
+                }
 
 				base.StartDF();
 				if (DFController.Get().StartDF())

@@ -56,7 +56,8 @@ namespace PDaqTest
             // add the breadcrumb and hook up the back click
             mMainTest.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Add(new Breadcrumb("Run: " + mMainTest.TestRun.Name, true));
             // Removed again in descriptiveButtonReturnToConfigEditor_Click and when a runner
-            // starts.
+            // starts; removed first here too, so a repopulate does not hook it twice.
+            mMainTest.ConfigPane.BreadcrumbNavigator.BackClick -= descriptiveButtonReturnToConfigEditor_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.BackClick += descriptiveButtonReturnToConfigEditor_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.Invalidate();
                         

@@ -297,11 +297,11 @@ namespace PDaqTest.PDaqTaskRun
                         }
                         // Check for IMU - if it has more than 4 channels
                         //46-48 are acceleration, 49-51 are angle, 52-55 are quaternions.
-                        if (s.Chans.Count > 4 || s is SensorTrignoIMU)
+                        else if (s.Chans.Count > 4 || s is SensorTrignoIMU)
                         {
                             dsOperator = MakeCurveParams(Utilities.Utilities.MakeImuColor(s.ColorFamily, s.OwnedCDPDs.IndexOf(cdpd))); //so we can make unique colors for lat, long, short axis
                         }
-                        else //Just a normal Trigno ACC sensor
+                        else //Any other sensor
                         {
                             dsOperator = MakeCurveParams(Utilities.Utilities.MakeACCColor(s.ColorFamily, s.OwnedCDPDs.IndexOf(cdpd))); //so we can make unique colors for lat, long, short axis
                         }

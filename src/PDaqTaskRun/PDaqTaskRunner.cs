@@ -457,9 +457,9 @@ namespace PDaqTest.PDaqTaskRun
                     // If Analog sensor is attached, then use "AnalogSensorSettings" for setting AuxSettings
                     foreach (var s in mMainTest.TCD.PCC.Sensors)
                     {
-                        // Any sensor numbered 17 or above moves later sensors to bank 1, after
-                        // saving bank 0. Offsets then subtract 16, so sensor 18 maps to bit 1.
-                        if (s.Number >= 17 && ss is DF.TrignoAInSS)
+                        // Sensor number 17 moves later sensors to bank 1, after saving bank 0.
+                        // Offsets then subtract 16, so sensor 18 maps to bit 1.
+                        if (s.Number == 17 && ss is DF.TrignoAInSS)
                         {
                             // save the AI subsystem changes
                             DF.Trigno.WSSettingsManager.Get().SaveSettings(true, 0);
@@ -726,9 +726,14 @@ namespace PDaqTest.PDaqTaskRun
                 dlgFont.Dispose(); // DANGER, WILL ROBINSON!!
                 if (dlg.Aborted)
                 {
-                    MessageBox.Show("NTODO ABORTED");
+                    // PDaqTestMain.StartDF catches this and leaves the rep unstarted.
+                    throw new OperationCanceledException("The start was aborted.");
                 }
             }
+
+            // A rep started any way ends a pending auto-start, which would otherwise start another.
+            if (m_autoStartTimer != null)
+                m_autoStartTimer.Stop();
 
             mGotFirstSample = false;
             // Rep numbers start at 1 and count starts; mRepNumber instead counts first samples

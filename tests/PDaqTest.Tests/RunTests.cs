@@ -34,6 +34,7 @@ namespace PDaqTest.Tests
                 t.Name = host.Main.TCD.PDaqTasks.MakeUniqueName(t.Name ?? t.GetType().Name, null);
                 host.Main.TCD.PDaqTasks.Add(t);
             }
+            Drive.Field<TreeView>(editor, "treeView1").SelectedNode = Drive.Field<TreeNode>(editor, "protocol");
             Drive.Field<ProtocolDetailsPane>(editor, "protocolDetailsPane").PopulateUI();
             Drive.Click(editor, "buttonNext_Click");
             return host.Main.ConfigPane.TestRunPane;
@@ -350,6 +351,88 @@ namespace PDaqTest.Tests
                 Assert.Equal("time_s,EMG", lines[1]);
                 Assert.Equal(2002, lines.Length);
                 Assert.Equal("0.5,1", lines[1002]);
+            }
+        }
+    
+        [Fact]
+        public void OneBreadcrumbBackFromTheTaskListAfterFixedTargetForceGoesBackToTheEditorOnly()
+        {
+            using (Host host = new Host())
+            {
+                SensorForce sensor = new SensorForce();
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, new PDaqFixedMVCTaskSettings { SensorForFeedback = sensor });
+                Drive.Answer<UIHelpers.DialogGetMVC>(d => { d.MvcValueText = "100"; d.MvcOffsetText = "0"; });
+                runPane.RunTaskAt(0);
+                Drive.Field<Button>(host.Main.ConfigPane.BreadcrumbNavigator, "mBackButton").PerformClick();
+                Assert.Same(host.Main.ConfigPane.ConfigEditor, host.Main.ConfigPane.CurrentPane);
+            }
+        }
+
+        [Fact]
+        public void AStartBeforeTheAutoStartRunsTheRepsAskedForAndNoMore()
+        {
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, null);
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                var plot = new PDaqSimplePlotTaskSettings { RunTime = 1, StartAcqImmediately = true };
+                plot.SensorsForOperator.Add(sensor);
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, plot);
+                runPane.RunTaskAt(0);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(2000);
+                Assert.False(Until(() => DFController.Get().DataFlowing, 7));
+                Assert.Single(DB.Get().All<DBRepRun>());
+            }
+        }
+
+        [Fact]
+        public void AnAbortedStartDelayDoesNotStartTheRep()
+        {
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                var plot = new PDaqSimplePlotTaskSettings { RunTime = 1, StartDelaySec = 3 };
+                plot.SensorsForOperator.Add(sensor);
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, plot);
+                runPane.RunTaskAt(0);
+                Drive.Answer<UIHelpers.StartWaitDialog>(d => d.Aborted = true, DialogResult.Cancel);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                Assert.False(DFController.Get().DataFlowing);
+                Assert.Empty(DB.Get().All<DBRepRun>());
+            }
+        }
+    
+        [Fact]
+        public void ProfileTrackingDrawsAnAccelerometersChannelsInItsAccShades()
+        {
+            string trajectory = Path.Combine(Path.GetTempPath(), "pdaq-trajectory-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(trajectory, new[] { "0,10", "1,50" });
+            using (Host host = new Host())
+            {
+                SensorTrignoAcc acc = new SensorTrignoAcc();
+                var track = new PDaqDataCollectComplexTaskSettings { TrajectoryFile = trajectory };
+                track.SensorsForOperator.Add(acc);
+                track.SensorSettingsForSubject.Add(new SubjectSensorSettings { Sensor = acc });
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { acc }, track);
+                runPane.RunTaskAt(0);
+                var strips = DFController.Get().CDPList.Where(p => p.Name.StartsWith(acc.UserAssignedName) && !p.Name.EndsWith(".feedback")).Select(p => p.OutputManagerBlock.Strips.Single().DP.FGLineColor);
+                Assert.Equal(new[] { 1, 2, 3 }.Select(i => Utilities.Utilities.MakeACCColor(acc.ColorFamily, i)), strips);
+            }
+        }
+
+        [Fact]
+        public void SensorsAfterSeventeenOnTheSecondBaseGetTheirChannelMaskBits()
+        {
+            using (Host host = new Host(lite: false))
+            {
+                SensorTrignoEmg s17 = new SensorTrignoEmg(), s18 = new SensorTrignoEmg(), s19 = new SensorTrignoEmg();
+                var plot = new PDaqSimplePlotTaskSettings();
+                plot.SensorsForOperator.Add(s17);
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { s17, s18, s19 }, plot);
+                s17.Number = 17; s18.Number = 18; s19.Number = 19;
+                runPane.RunTaskAt(0);
+                Assert.Equal(0b110, DF.Trigno.WSSettingsManager.Get().Settings[1].AoHf & 0b111);
             }
         }
     }
