@@ -3,33 +3,13 @@ using System.Windows.Forms;
 using Base;
 using DF;
 using Xunit;
+using static PDaqTest.Tests.EditorSteps;
 
 namespace PDaqTest.Tests
 {
     [Collection("UI")]
     public class ConfigEditorTests
     {
-        /// <summary>New in the manager, then Load and Edit, as a person does.</summary>
-        static PDaqTestConfigEditor NewAndEdit(Host host)
-        {
-            PDaqTestConfigManager manager = host.Main.ConfigPane.ConfigManager;
-            Drive.Click(manager, "toolStripNewButton_Click");
-            ListView list = Drive.Field<ListView>(manager, "listViewConfigs");
-            foreach (ListViewItem item in list.Items)
-                item.Selected = item.Text == "New Test Configuration 1";
-            Drive.Click(manager, "doneButton_Click");
-            return host.Main.ConfigPane.ConfigEditor;
-        }
-
-        /// <summary>Adds the sensor as "Add a sensor..." does. The editor then shows the sensor's details pane, which is
-        /// WPF and can't load under Mono; the sensor is added before that.</summary>
-        static void AddSensor(PDaqTestConfigEditor editor, SensorBase sensor)
-        {
-            try { Drive.Call(editor, "AddSensor", sensor); }
-            catch (System.Reflection.TargetInvocationException e) when (e.InnerException is System.TypeLoadException) { }
-            Application.DoEvents();
-        }
-
         [Fact]
         public void SensorsAddedInTheEditorComeBackAfterBackAndTheLiteLimitHolds()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -15,6 +16,16 @@ namespace PDaqTest.Tests
         public static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, All).Invoke(o, args); }
 
         public static void Click(object pane, string handler) { Call(pane, handler, pane, EventArgs.Empty); Application.DoEvents(); }
+
+        /// <summary>Types the text into the box and leaves it: the box's Validating handlers run. False when they refuse it.</summary>
+        public static bool Type(TextBox box, string text)
+        {
+            box.Text = text;
+            CancelEventArgs e = new CancelEventArgs();
+            Call(box, "OnValidating", e);
+            Application.DoEvents();
+            return !e.Cancel;
+        }
 
         /// <summary>When a dialog of type T opens, answers it with <paramref name="answer"/> and closes it with the result.</summary>
         public static void Answer<T>(Action<T> answer, DialogResult result = DialogResult.OK) where T : Form
