@@ -154,6 +154,12 @@ namespace PDaqTest
                 return tprompts[i];
             }
         }
+
+        /// <summary>Removes the prompt at position i in time order, the order the indexer reads.</summary>
+        new public void RemoveAt(int i)
+        {
+            Remove(this[i]);
+        }
     }
 
     [Serializable]

@@ -312,8 +312,8 @@ namespace PDaqTest.PDaqUI
             {
                 return;
             }
-            // The index is valid for PromptList because the list box was filled from the sorted
-            // PromptList in the same order.
+            // The list box shows the prompts in time order, the order PromptList's indexer and
+            // RemoveAt use.
             mSettings.PromptList.RemoveAt(listBoxPrompts.SelectedIndex);
             PopulatePromptListBox();
         }

@@ -347,6 +347,38 @@ namespace PDaqTest.Tests
         }
 
         [Fact]
+        public void PromptListAddsAfterTheLastTimeCopiesAndDeletesTheSelectedPrompt()
+        {
+            using (Host host = new Host())
+            {
+                ProtocolDetailsPane pane = Workflow(NewAndEdit(host));
+                TabbedSettingsContainer tabs = Drop(pane, "Offset Compensation");
+                PDaqPromptInfoList prompts = host.Main.TCD.PDaqTasks[0].PromptList;
+                ListBox list = F<ListBox>(tabs, "listBoxPrompts");
+                F<CheckBox>(tabs, "checkBoxUseDefaultPrompt").Checked = false;
+                Drive.Click(tabs, "buttonAddPrompt_Click");
+                Drive.Click(tabs, "buttonAddPrompt_Click");
+                Assert.Equal(new[] { 1F, 2F }, prompts.Select(p => p.TimeSec));
+
+                // The first prompt moves after the second; the list shows them in time order, the moved one selected.
+                list.SelectedIndex = 0;
+                F<TextBox>(tabs, "textBoxOpPrompt").Text = "moved";
+                F<NumericUpDown>(tabs, "numericUpDownPromptTime").Value = 5;
+                Assert.Equal(new[] { "@ 2 sec: Operator Instruction", "@ 5 sec: moved" }, list.Items.Cast<object>().Select(i => i.ToString()));
+                Assert.Equal(1, list.SelectedIndex);
+                Drive.Click(tabs, "buttonDelPrompt_Click");
+                Assert.Equal(new[] { "Operator Instruction" }, prompts.Select(p => p.OperatorPromptText));
+
+                Drive.Click(tabs, "buttonAddPrompt_Click");
+                Assert.Equal(new[] { 2F, 3F }, prompts.Select(p => p.TimeSec));
+                list.SelectedIndex = 1;
+                Drive.Click(tabs, "buttonCopyPrompt_Click");
+                Assert.Equal(new[] { 2F, 3F, 3F }, prompts.Select(p => p.TimeSec));
+                Assert.NotSame(prompts[1], prompts[2]);
+            }
+        }
+
+        [Fact]
         public void NormalisationOffersOnlyMvcTasksWhoseFeedbackSensorHasTheSameName()
         {
             using (Host host = new Host())
