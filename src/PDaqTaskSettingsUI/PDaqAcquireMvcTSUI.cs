@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Base;
 using DF;
+using static PDaqTest.PDaqTaskSettingsUI.TSUIHelpers;
 
 namespace PDaqTest.PDaqTaskSettingsUI
 {
@@ -94,27 +95,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
             this.Size = new System.Drawing.Size(groupBoxFeedback.Right + 3, y);
         }
 
-        private static IEnumerable<SensorBase> ConfigSensors(PDaqTestMain mainTest)
-        {
-            if (mainTest == null || mainTest.TCD == null || mainTest.TCD.PCC == null || mainTest.TCD.PCC.Sensors == null)
-                return new SensorBase[0];
-            return mainTest.TCD.PCC.Sensors;
-        }
-
-        // The same object first; otherwise the sensor with the same user-assigned name.
-        private static int IndexOfSensor(System.Collections.IList items, SensorBase sensor)
-        {
-            if (sensor == null)
-                return -1;
-            for (int i = 0; i < items.Count; i++)
-                if (ReferenceEquals(items[i], sensor))
-                    return i;
-            for (int i = 0; i < items.Count; i++)
-                if (((SensorBase)items[i]).SameUserAssignedNameAs(sensor))
-                    return i;
-            return -1;
-        }
-
         /// <summary>
         /// Lists the active channels of the feedback sensor. The run counts chanIdex among the
         /// active channels only, so the combo index is chanIdex.
@@ -170,71 +150,31 @@ namespace PDaqTest.PDaqTaskSettingsUI
 
         private void textBoxAttempts_Validating(object sender, CancelEventArgs e)
         {
-            if (mType == MvcSensorType.Fixed)
-                return;
             int value;
-            if (int.TryParse(textBoxAttempts.Text, out value) && value >= 1 && value <= 100)
-            {
+            if (mType != MvcSensorType.Fixed && ValidateInt(textBoxAttempts, 1, 100, e, out value))
                 mSettings.NumberOfAttempts = value;
-                textBoxAttempts.Text = value.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxAttempts);
-                e.Cancel = true;
-            }
         }
 
         private void textBoxAttemptTime_Validating(object sender, CancelEventArgs e)
         {
-            if (mType == MvcSensorType.Fixed)
-                return;
             int value;
-            if (int.TryParse(textBoxAttemptTime.Text, out value) && value >= 1 && value <= 3600)
-            {
+            if (mType != MvcSensorType.Fixed && ValidateInt(textBoxAttemptTime, 1, 3600, e, out value))
                 mSettings.AttemptTime = value;
-                textBoxAttemptTime.Text = value.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxAttemptTime);
-                e.Cancel = true;
-            }
         }
 
         private void textBoxRestTime_Validating(object sender, CancelEventArgs e)
         {
-            if (mType == MvcSensorType.Fixed)
-                return;
             double value;
-            if (double.TryParse(textBoxRestTime.Text, out value) && value >= 0 && value <= 60)
-            {
+            if (mType != MvcSensorType.Fixed && ValidateDouble(textBoxRestTime, v => v >= 0 && v <= 60, e, out value))
                 mSettings.RestTimeMin = value;
-                textBoxRestTime.Text = value.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxRestTime);
-                e.Cancel = true;
-            }
         }
 
         private void textBoxRMSwidth_Validating(object sender, CancelEventArgs e)
         {
             PDaqAcquireMvcRmsTaskSettings rmsSettings = mSettings as PDaqAcquireMvcRmsTaskSettings;
-            if (rmsSettings == null)
-                return;
             double width;
-            if (double.TryParse(textBoxRMSwidth.Text, out width) && width > 0)
-            {
+            if (rmsSettings != null && ValidateDouble(textBoxRMSwidth, w => w > 0, e, out width))
                 rmsSettings.RMSWindowLength = width;
-                textBoxRMSwidth.Text = width.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxRMSwidth);
-                e.Cancel = true;
-            }
         }
 
         private void comboBoxWindowUnit_SelectedIndexChanged(object sender, EventArgs e)
@@ -299,97 +239,43 @@ namespace PDaqTest.PDaqTaskSettingsUI
             }
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         #region Layout
-
-        private static Label MakeLabel(string name, string text, int x, int y)
-        {
-            Label label = new Label();
-            label.AutoSize = true;
-            label.Location = new System.Drawing.Point(x, y);
-            label.Name = name;
-            label.Text = text;
-            return label;
-        }
-
-        private static TextBox MakeTextBox(string name, int y, int tabIndex, CancelEventHandler validating)
-        {
-            TextBox box = new TextBox();
-            box.Location = new System.Drawing.Point(150, y);
-            box.Name = name;
-            box.Size = new System.Drawing.Size(120, 20);
-            box.TabIndex = tabIndex;
-            box.Validating += validating;
-            return box;
-        }
-
-        private static ComboBox MakeCombo(string name, int y, int tabIndex, EventHandler changed)
-        {
-            ComboBox combo = new ComboBox();
-            combo.DropDownStyle = ComboBoxStyle.DropDownList;
-            combo.Location = new System.Drawing.Point(150, y);
-            combo.Name = name;
-            combo.Size = new System.Drawing.Size(194, 21);
-            combo.TabIndex = tabIndex;
-            combo.SelectedIndexChanged += changed;
-            return combo;
-        }
-
-        private static GroupBox MakeGroup(string name, string text, int height, int tabIndex)
-        {
-            GroupBox box = new GroupBox();
-            box.Location = new System.Drawing.Point(3, 3);
-            box.Name = name;
-            box.Size = new System.Drawing.Size(354, height);
-            box.TabIndex = tabIndex;
-            box.TabStop = false;
-            box.Text = text;
-            return box;
-        }
 
         private void InitializeComponent()
         {
             this.SuspendLayout();
             // Feedback sensor and channel
-            this.groupBoxFeedback = MakeGroup("groupBoxFeedback", "Feedback", 82, 0);
+            this.groupBoxFeedback = MakeGroup("groupBoxFeedback", "Feedback", 3, 3, 354, 82, 0);
             this.labelFeedbackSensor = MakeLabel("labelFeedbackSensor", "Feedback sensor", 6, 22);
-            this.comboBoxFeedbackSensor = MakeCombo("comboBoxFeedbackSensor", 19, 1, this.comboBoxFeedbackSensor_SelectedIndexChanged);
+            this.comboBoxFeedbackSensor = MakeCombo("comboBoxFeedbackSensor", 150, 19, 194, 1, this.comboBoxFeedbackSensor_SelectedIndexChanged);
             this.comboBoxFeedbackSensor.DisplayMember = "UserAssignedName";
             this.labelChannel = MakeLabel("labelChannel", "Channel", 6, 49);
-            this.comboBoxChannel = MakeCombo("comboBoxChannel", 46, 2, this.comboBoxChannel_SelectedIndexChanged);
+            this.comboBoxChannel = MakeCombo("comboBoxChannel", 150, 46, 194, 2, this.comboBoxChannel_SelectedIndexChanged);
             this.groupBoxFeedback.Controls.AddRange(new Control[] { this.labelFeedbackSensor, this.comboBoxFeedbackSensor, this.labelChannel, this.comboBoxChannel });
             // Attempts
-            this.groupBoxAttempts = MakeGroup("groupBoxAttempts", "Attempts", 106, 1);
+            this.groupBoxAttempts = MakeGroup("groupBoxAttempts", "Attempts", 3, 3, 354, 106, 1);
             this.labelAttempts = MakeLabel("labelAttempts", "Number of attempts", 6, 22);
-            this.textBoxAttempts = MakeTextBox("textBoxAttempts", 19, 3, this.textBoxAttempts_Validating);
+            this.textBoxAttempts = MakeTextBox("textBoxAttempts", 150, 19, 120, 3, this.textBoxAttempts_Validating);
             this.labelAttemptTime = MakeLabel("labelAttemptTime", "Attempt time (sec)", 6, 49);
-            this.textBoxAttemptTime = MakeTextBox("textBoxAttemptTime", 46, 4, this.textBoxAttemptTime_Validating);
+            this.textBoxAttemptTime = MakeTextBox("textBoxAttemptTime", 150, 46, 120, 4, this.textBoxAttemptTime_Validating);
             this.labelRestTime = MakeLabel("labelRestTime", "Rest time (min)", 6, 76);
-            this.textBoxRestTime = MakeTextBox("textBoxRestTime", 73, 5, this.textBoxRestTime_Validating);
+            this.textBoxRestTime = MakeTextBox("textBoxRestTime", 150, 73, 120, 5, this.textBoxRestTime_Validating);
             this.groupBoxAttempts.Controls.AddRange(new Control[] { this.labelAttempts, this.textBoxAttempts, this.labelAttemptTime, this.textBoxAttemptTime, this.labelRestTime, this.textBoxRestTime });
             // RMS window (EMG)
-            this.groupBoxRMS = MakeGroup("groupBoxRMS", "RMS", 79, 2);
+            this.groupBoxRMS = MakeGroup("groupBoxRMS", "RMS", 3, 3, 354, 79, 2);
             this.labelWindow = MakeLabel("labelWindow", "RMS Window", 6, 22);
-            this.textBoxRMSwidth = MakeTextBox("textBoxRMSwidth", 19, 6, this.textBoxRMSwidth_Validating);
+            this.textBoxRMSwidth = MakeTextBox("textBoxRMSwidth", 150, 19, 120, 6, this.textBoxRMSwidth_Validating);
             this.labelWindowUnit = MakeLabel("labelWindowUnit", "RMS Window Unit", 6, 49);
-            this.comboBoxWindowUnit = MakeCombo("comboBoxWindowUnit", 46, 7, this.comboBoxWindowUnit_SelectedIndexChanged);
+            this.comboBoxWindowUnit = MakeCombo("comboBoxWindowUnit", 150, 46, 194, 7, this.comboBoxWindowUnit_SelectedIndexChanged);
             this.comboBoxWindowUnit.Items.AddRange(new object[] { "seconds", "points" });
             this.groupBoxRMS.Controls.AddRange(new Control[] { this.labelWindow, this.textBoxRMSwidth, this.labelWindowUnit, this.comboBoxWindowUnit });
             // Fixed target
-            this.groupBoxTarget = MakeGroup("groupBoxTarget", "Fixed Target", 79, 3);
+            this.groupBoxTarget = MakeGroup("groupBoxTarget", "Fixed Target", 3, 3, 354, 79, 3);
             this.labelTargetValue = MakeLabel("labelTargetValue", "Target (MVC) value", 6, 22);
-            this.textBoxTargetValue = MakeTextBox("textBoxTargetValue", 19, 8, this.textBoxTargetValue_Validating);
+            this.textBoxTargetValue = MakeTextBox("textBoxTargetValue", 150, 19, 120, 8, this.textBoxTargetValue_Validating);
             this.labelTargetUnits = MakeLabel("labelTargetUnits", "", 276, 22);
             this.labelTargetOffset = MakeLabel("labelTargetOffset", "Offset", 6, 49);
-            this.textBoxTargetOffset = MakeTextBox("textBoxTargetOffset", 46, 9, this.textBoxTargetOffset_Validating);
+            this.textBoxTargetOffset = MakeTextBox("textBoxTargetOffset", 150, 46, 120, 9, this.textBoxTargetOffset_Validating);
             this.groupBoxTarget.Controls.AddRange(new Control[] { this.labelTargetValue, this.textBoxTargetValue, this.labelTargetUnits, this.labelTargetOffset, this.textBoxTargetOffset });
             // PDaqAcquireMvcTSUI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -407,7 +293,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
 
         #endregion
 
-        private IContainer components = null;
         private GroupBox groupBoxFeedback;
         private Label labelFeedbackSensor;
         private ComboBox comboBoxFeedbackSensor;

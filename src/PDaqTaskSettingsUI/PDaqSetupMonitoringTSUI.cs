@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Base;
 using DF;
+using static PDaqTest.PDaqTaskSettingsUI.TSUIHelpers;
 
 namespace PDaqTest.PDaqTaskSettingsUI
 {
@@ -40,27 +41,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
             EnableRmsControls();
         }
 
-        private static IEnumerable<SensorBase> ConfigSensors(PDaqTestMain mainTest)
-        {
-            if (mainTest == null || mainTest.TCD == null || mainTest.TCD.PCC == null || mainTest.TCD.PCC.Sensors == null)
-                return new SensorBase[0];
-            return mainTest.TCD.PCC.Sensors;
-        }
-
-        // The same object first; otherwise the sensor with the same user-assigned name.
-        private static int IndexOfSensor(System.Collections.IList items, SensorBase sensor)
-        {
-            if (sensor == null)
-                return -1;
-            for (int i = 0; i < items.Count; i++)
-                if (ReferenceEquals(items[i], sensor))
-                    return i;
-            for (int i = 0; i < items.Count; i++)
-                if (((SensorBase)items[i]).SameUserAssignedNameAs(sensor))
-                    return i;
-            return -1;
-        }
-
         private void EnableRmsControls()
         {
             // The RMS window only affects the RMS and overlaid plots.
@@ -84,18 +64,10 @@ namespace PDaqTest.PDaqTaskSettingsUI
 
         private void textBoxRMSwidth_Validating(object sender, CancelEventArgs e)
         {
-            // A number > 0; anything else flashes the box and keeps the focus there.
+            // A number > 0.
             double width;
-            if (double.TryParse(textBoxRMSwidth.Text, out width) && width > 0)
-            {
+            if (ValidateDouble(textBoxRMSwidth, w => w > 0, e, out width))
                 mSettings.RMSWindowLength = width;
-                textBoxRMSwidth.Text = width.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxRMSwidth);
-                e.Cancel = true;
-            }
         }
 
         private void comboBoxWindowUnit_SelectedIndexChanged(object sender, EventArgs e)
@@ -105,109 +77,28 @@ namespace PDaqTest.PDaqTaskSettingsUI
             mSettings.RMSWindowTimeUnit = (PDaqTaskSettings.TimeUnit)comboBoxWindowUnit.SelectedIndex;
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         #region Layout
 
         private void InitializeComponent()
         {
-            this.groupBoxFeedback = new System.Windows.Forms.GroupBox();
-            this.labelFeedbackSensor = new System.Windows.Forms.Label();
-            this.comboBoxFeedbackSensor = new System.Windows.Forms.ComboBox();
-            this.groupBoxPlot = new System.Windows.Forms.GroupBox();
-            this.labelPlotStyle = new System.Windows.Forms.Label();
-            this.comboBoxPlotStyle = new System.Windows.Forms.ComboBox();
-            this.labelWindow = new System.Windows.Forms.Label();
-            this.textBoxRMSwidth = new System.Windows.Forms.TextBox();
-            this.labelWindowUnit = new System.Windows.Forms.Label();
-            this.comboBoxWindowUnit = new System.Windows.Forms.ComboBox();
-            this.groupBoxFeedback.SuspendLayout();
-            this.groupBoxPlot.SuspendLayout();
             this.SuspendLayout();
-            // groupBoxFeedback
-            this.groupBoxFeedback.Controls.Add(this.labelFeedbackSensor);
-            this.groupBoxFeedback.Controls.Add(this.comboBoxFeedbackSensor);
-            this.groupBoxFeedback.Location = new System.Drawing.Point(3, 3);
-            this.groupBoxFeedback.Name = "groupBoxFeedback";
-            this.groupBoxFeedback.Size = new System.Drawing.Size(354, 55);
-            this.groupBoxFeedback.TabIndex = 0;
-            this.groupBoxFeedback.TabStop = false;
-            this.groupBoxFeedback.Text = "Feedback";
-            // labelFeedbackSensor
-            this.labelFeedbackSensor.AutoSize = true;
-            this.labelFeedbackSensor.Location = new System.Drawing.Point(6, 22);
-            this.labelFeedbackSensor.Name = "labelFeedbackSensor";
-            this.labelFeedbackSensor.Text = "Feedback sensor";
-            // comboBoxFeedbackSensor
+            // Feedback sensor
+            this.groupBoxFeedback = MakeGroup("groupBoxFeedback", "Feedback", 3, 3, 354, 55, 0);
+            this.labelFeedbackSensor = MakeLabel("labelFeedbackSensor", "Feedback sensor", 6, 22);
+            this.comboBoxFeedbackSensor = MakeCombo("comboBoxFeedbackSensor", 130, 19, 214, 1, this.comboBoxFeedbackSensor_SelectedIndexChanged);
             this.comboBoxFeedbackSensor.DisplayMember = "UserAssignedName";
-            this.comboBoxFeedbackSensor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxFeedbackSensor.Location = new System.Drawing.Point(130, 19);
-            this.comboBoxFeedbackSensor.Name = "comboBoxFeedbackSensor";
-            this.comboBoxFeedbackSensor.Size = new System.Drawing.Size(214, 21);
-            this.comboBoxFeedbackSensor.TabIndex = 1;
-            this.comboBoxFeedbackSensor.SelectedIndexChanged += new System.EventHandler(this.comboBoxFeedbackSensor_SelectedIndexChanged);
-            // groupBoxPlot
-            this.groupBoxPlot.Controls.Add(this.labelPlotStyle);
-            this.groupBoxPlot.Controls.Add(this.comboBoxPlotStyle);
-            this.groupBoxPlot.Controls.Add(this.labelWindow);
-            this.groupBoxPlot.Controls.Add(this.textBoxRMSwidth);
-            this.groupBoxPlot.Controls.Add(this.labelWindowUnit);
-            this.groupBoxPlot.Controls.Add(this.comboBoxWindowUnit);
-            this.groupBoxPlot.Location = new System.Drawing.Point(3, 64);
-            this.groupBoxPlot.Name = "groupBoxPlot";
-            this.groupBoxPlot.Size = new System.Drawing.Size(354, 106);
-            this.groupBoxPlot.TabIndex = 1;
-            this.groupBoxPlot.TabStop = false;
-            this.groupBoxPlot.Text = "Operator Plot";
-            // labelPlotStyle
-            this.labelPlotStyle.AutoSize = true;
-            this.labelPlotStyle.Location = new System.Drawing.Point(6, 22);
-            this.labelPlotStyle.Name = "labelPlotStyle";
-            this.labelPlotStyle.Text = "Plot style";
-            // comboBoxPlotStyle
-            this.comboBoxPlotStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxPlotStyle.Items.AddRange(new object[] {
-            "Raw",
-            "RMS",
-            "Overlaid"});
-            this.comboBoxPlotStyle.Location = new System.Drawing.Point(130, 19);
-            this.comboBoxPlotStyle.Name = "comboBoxPlotStyle";
-            this.comboBoxPlotStyle.Size = new System.Drawing.Size(214, 21);
-            this.comboBoxPlotStyle.TabIndex = 2;
-            this.comboBoxPlotStyle.SelectedIndexChanged += new System.EventHandler(this.comboBoxPlotStyle_SelectedIndexChanged);
-            // labelWindow
-            this.labelWindow.AutoSize = true;
-            this.labelWindow.Location = new System.Drawing.Point(6, 49);
-            this.labelWindow.Name = "labelWindow";
-            this.labelWindow.Text = "RMS Window";
-            // textBoxRMSwidth
-            this.textBoxRMSwidth.Location = new System.Drawing.Point(130, 46);
-            this.textBoxRMSwidth.Name = "textBoxRMSwidth";
-            this.textBoxRMSwidth.Size = new System.Drawing.Size(214, 20);
-            this.textBoxRMSwidth.TabIndex = 3;
-            this.textBoxRMSwidth.Validating += new System.ComponentModel.CancelEventHandler(this.textBoxRMSwidth_Validating);
-            // labelWindowUnit
-            this.labelWindowUnit.AutoSize = true;
-            this.labelWindowUnit.Location = new System.Drawing.Point(6, 76);
-            this.labelWindowUnit.Name = "labelWindowUnit";
-            this.labelWindowUnit.Text = "RMS Window Unit";
-            // comboBoxWindowUnit
-            this.comboBoxWindowUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxWindowUnit.Items.AddRange(new object[] {
-            "seconds",
-            "points"});
-            this.comboBoxWindowUnit.Location = new System.Drawing.Point(130, 73);
-            this.comboBoxWindowUnit.Name = "comboBoxWindowUnit";
-            this.comboBoxWindowUnit.Size = new System.Drawing.Size(214, 21);
-            this.comboBoxWindowUnit.TabIndex = 4;
-            this.comboBoxWindowUnit.SelectedIndexChanged += new System.EventHandler(this.comboBoxWindowUnit_SelectedIndexChanged);
+            this.groupBoxFeedback.Controls.AddRange(new Control[] { this.labelFeedbackSensor, this.comboBoxFeedbackSensor });
+            // Operator plot
+            this.groupBoxPlot = MakeGroup("groupBoxPlot", "Operator Plot", 3, 64, 354, 106, 1);
+            this.labelPlotStyle = MakeLabel("labelPlotStyle", "Plot style", 6, 22);
+            this.comboBoxPlotStyle = MakeCombo("comboBoxPlotStyle", 130, 19, 214, 2, this.comboBoxPlotStyle_SelectedIndexChanged);
+            this.comboBoxPlotStyle.Items.AddRange(new object[] { "Raw", "RMS", "Overlaid" });
+            this.labelWindow = MakeLabel("labelWindow", "RMS Window", 6, 49);
+            this.textBoxRMSwidth = MakeTextBox("textBoxRMSwidth", 130, 46, 214, 3, this.textBoxRMSwidth_Validating);
+            this.labelWindowUnit = MakeLabel("labelWindowUnit", "RMS Window Unit", 6, 76);
+            this.comboBoxWindowUnit = MakeCombo("comboBoxWindowUnit", 130, 73, 214, 4, this.comboBoxWindowUnit_SelectedIndexChanged);
+            this.comboBoxWindowUnit.Items.AddRange(new object[] { "seconds", "points" });
+            this.groupBoxPlot.Controls.AddRange(new Control[] { this.labelPlotStyle, this.comboBoxPlotStyle, this.labelWindow, this.textBoxRMSwidth, this.labelWindowUnit, this.comboBoxWindowUnit });
             // PDaqSetupMonitoringTSUI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -215,16 +106,11 @@ namespace PDaqTest.PDaqTaskSettingsUI
             this.Controls.Add(this.groupBoxPlot);
             this.Name = "PDaqSetupMonitoringTSUI";
             this.Size = new System.Drawing.Size(360, 175);
-            this.groupBoxFeedback.ResumeLayout(false);
-            this.groupBoxFeedback.PerformLayout();
-            this.groupBoxPlot.ResumeLayout(false);
-            this.groupBoxPlot.PerformLayout();
             this.ResumeLayout(false);
         }
 
         #endregion
 
-        private IContainer components = null;
         private GroupBox groupBoxFeedback;
         private Label labelFeedbackSensor;
         private ComboBox comboBoxFeedbackSensor;

@@ -11,7 +11,14 @@ namespace PDaqTest.Tests
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        public static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, All).GetValue(o); }
+        /// <summary>The object's field of that name, declared in its class or a base class.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            Type type = o.GetType();
+            while (type.GetField(name, All) == null)
+                type = type.BaseType;
+            return (T)type.GetField(name, All).GetValue(o);
+        }
 
         public static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, All).Invoke(o, args); }
 
