@@ -15,9 +15,13 @@ namespace PDaqTest.Tests
     [Collection("UI")]
     public class TaskSettingsTests
     {
-        /// <summary>Shows the editor's "Experiment Workflow" pane, as a click on its tree node does.</summary>
-        static ProtocolDetailsPane Workflow(PDaqTestConfigEditor editor)
+        /// <summary>A new configuration with these sensors, in the editor, and its "Experiment Workflow" pane shown, as a
+        /// click on its tree node does.</summary>
+        static ProtocolDetailsPane Workflow(Host host, params SensorBase[] sensors)
         {
+            PDaqTestConfigEditor editor = NewAndEdit(host);
+            foreach (SensorBase sensor in sensors)
+                AddSensor(editor, sensor);
             editor.ConfigTree.SelectedNode = editor.ConfigTree.Nodes.OfType<TCERootNode>().First(n => n.Type == TCERootNodeType.Protocol);
             Application.DoEvents();
             return editor.ProtocolDetailsPane;
@@ -60,9 +64,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG());
                 Control page = TaskPage(Drop(pane, "Signal Preview"));
                 Assert.Equal("Signal Preview does not specify a sensor for feedback", Warnings(pane, 0));
 
@@ -85,10 +87,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                AddSensor(editor, new SensorForce());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG(), new SensorForce());
 
                 Control emg = TaskPage(Drop(pane, "MVC (EMG RMS)"));
                 Assert.Equal("MVC (EMG RMS) does not specify a sensor for feedback", Warnings(pane, 0));
@@ -128,9 +127,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG());
                 Control page = TaskPage(Drop(pane, "Plot and Store"));
                 Assert.Equal("Plot and Store should specify at least one sensor on the operator plot.", Warnings(pane, 0));
 
@@ -156,9 +153,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG());
                 F<ComboBox>(TaskPage(Drop(pane, "MVC (EMG RMS)")), "comboBoxFeedbackSensor").SelectedIndex = 0;
                 Control page = TaskPage(Drop(pane, "Bar Feedback"));
                 Assert.Equal("Bar Feedback should specify at least one sensor on the operator plot.", Warnings(pane, 1));
@@ -194,9 +189,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG());
                 Control page = TaskPage(Drop(pane, "Profile Tracking"));
                 F<CheckedListBox>(page, "checkedListBoxOperator").SetItemChecked(0, true);
                 Assert.True(Drive.Type(F<TextBox>(page, "textBoxRunTime"), "12"));
@@ -218,7 +211,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                ProtocolDetailsPane pane = Workflow(NewAndEdit(host));
+                ProtocolDetailsPane pane = Workflow(host);
                 Assert.Equal("This task has no user-configurable settings", TaskPage(Drop(pane, "Analyze")).Text);
                 TabbedSettingsContainer tabs = Drop(pane, "Offset Compensation");
                 Assert.Equal("This task has no user-configurable settings", TaskPage(tabs).Text);
@@ -250,7 +243,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                ProtocolDetailsPane pane = Workflow(NewAndEdit(host));
+                ProtocolDetailsPane pane = Workflow(host);
                 TabbedSettingsContainer tabs = Drop(pane, "Offset Compensation");
                 F<CheckBox>(tabs, "checkBoxUseDefaultPrompt").Checked = false;
                 Drive.Click(tabs, "buttonAddPrompt_Click");
@@ -313,9 +306,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG());
                 Drop(pane, "Offset Compensation");
                 TabbedSettingsContainer tabs = Drop(pane, "Bar Feedback");
                 PDaqBarFeedbackTaskSettings task = (PDaqBarFeedbackTaskSettings)host.Main.TCD.PDaqTasks[1];
@@ -351,7 +342,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                ProtocolDetailsPane pane = Workflow(NewAndEdit(host));
+                ProtocolDetailsPane pane = Workflow(host);
                 TabbedSettingsContainer tabs = Drop(pane, "Offset Compensation");
                 PDaqPromptInfoList prompts = host.Main.TCD.PDaqTasks[0].PromptList;
                 ListBox list = F<ListBox>(tabs, "listBoxPrompts");
@@ -383,10 +374,7 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host())
             {
-                PDaqTestConfigEditor editor = NewAndEdit(host);
-                AddSensor(editor, new SensorEMG());
-                AddSensor(editor, new SensorEMG());
-                ProtocolDetailsPane pane = Workflow(editor);
+                ProtocolDetailsPane pane = Workflow(host, new SensorEMG(), new SensorEMG());
                 F<ComboBox>(TaskPage(Drop(pane, "Signal Preview")), "comboBoxFeedbackSensor").SelectedIndex = 0;
                 F<ComboBox>(TaskPage(Drop(pane, "MVC (EMG RMS)")), "comboBoxFeedbackSensor").SelectedIndex = 1;
                 F<ComboBox>(TaskPage(Drop(pane, "MVC (EMG RMS)")), "comboBoxFeedbackSensor").SelectedIndex = 0;
