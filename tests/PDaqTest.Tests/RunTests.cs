@@ -14,21 +14,12 @@ namespace PDaqTest.Tests
         /// <summary>A configuration with the given sensors and tasks, made in the manager and the editor, then Start Test.</summary>
         static PDaqTestRun StartTest(Host host, SensorBase[] sensors, params PDaqTaskSettings[] tasks)
         {
-            PDaqTestConfigManager manager = host.Main.ConfigPane.ConfigManager;
-            Drive.Click(manager, "toolStripNewButton_Click");
-            ListView list = Drive.Field<ListView>(manager, "listViewConfigs");
-            foreach (ListViewItem item in list.Items)
-                item.Selected = item.Text == "New Test Configuration 1";
-            Drive.Click(manager, "doneButton_Click");
-            PDaqTestConfigEditor editor = host.Main.ConfigPane.ConfigEditor;
+            PDaqTestConfigEditor editor = EditorSteps.NewAndEdit(host);
             SubjectOperatorPane people = Drive.Field<SubjectOperatorPane>(editor, "subjectOperatorPane");
             people.SubjectSelector.SelectedUser = new PersonRecord { Name = "Subject A" };
             people.OperatorSelector.SelectedUser = new PersonRecord { Name = "Operator B" };
             foreach (SensorBase s in sensors)
-            {
-                try { Drive.Call(editor, "AddSensor", s); }
-                catch (System.Reflection.TargetInvocationException e) when (e.InnerException is TypeLoadException) { }
-            }
+                EditorSteps.AddSensor(editor, s);
             foreach (PDaqTaskSettings t in tasks)
             {
                 t.Name = host.Main.TCD.PDaqTasks.MakeUniqueName(t.Name ?? t.GetType().Name, null);
