@@ -426,5 +426,47 @@ namespace PDaqTest.Tests
                 Assert.Equal(0b110, DF.Trigno.WSSettingsManager.Get().Settings[1].AoHf & 0b111);
             }
         }
+    
+        [Fact]
+        public void TheTaskListRunsTasksInTurnWithTheirRepsAndPromptsThenTakesTheNextSubject()
+        {
+            Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, null);
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                var first = new PDaqSimplePlotTaskSettings { RunTime = 1, ContinueToNextTaskAuto = true };
+                var second = new PDaqSimplePlotTaskSettings { RunTime = 3, NumReps = 2, UseDefaultPrompts = false };
+                second.PromptList = new PDaqPromptInfoList { new PDaqPromptInfo { TimeSec = 0.5f, OperatorPromptText = "Squeeze now" } };
+                first.SensorsForOperator.Add(sensor);
+                second.SensorsForOperator.Add(sensor);
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, first, second);
+
+                runPane.descriptiveButtonRunStep_Click(runPane, EventArgs.Empty);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(2000);
+                Assert.True(Until(() => Runner(host) != null && Drive.Field<PDaqTaskSettings>(Runner(host), "mSettings") == second));
+
+                for (int rep = 1; rep <= 2; rep++)
+                {
+                    Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                    DFController.Get().DeliverFrames(1500);
+                    Assert.Equal("Rep " + rep + " of 2", host.Main.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Last().Text);
+                    Assert.True(Until(() => Drive.Field<Label>(Runner(host), "labelOperatorPrompt").Text == "Squeeze now"));
+                    DFController.Get().DeliverFrames(6000);
+                    Assert.True(Until(() => !DFController.Get().DataFlowing && !Drive.Field<System.Timers.Timer>(Runner(host), "m_timer").Enabled));
+                    Drive.Field<Label>(Runner(host), "labelOperatorPrompt").Text = "";
+                }
+                Assert.Equal(3, DB.Get().All<DBRepRun>().Count);
+
+                Drive.Field<Button>(Runner(host), "buttonDone").PerformClick();
+                var items = Drive.Field<PDaqUI.ProtocolSequenceView>(runPane, "protocolSequenceView").Items;
+                Assert.All(items, i => Assert.Equal(PDaqUI.ProtocolSequenceItem.EmblemStyle.Check, i.Emblem));
+
+                Drive.Click(runPane, "descriptiveButtonNextSubject_Click");
+                Assert.Equal(2, DB.Get().All<DBTestRun>().Count);
+                Assert.False(first.Completed);
+                Assert.Same(runPane, host.Main.ConfigPane.CurrentPane);
+            }
+        }
     }
 }
