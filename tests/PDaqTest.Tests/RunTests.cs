@@ -157,6 +157,11 @@ namespace PDaqTest.Tests
                 Assert.Equal(rms.Max() - offset, mvc.AcquiredMvcValue.Value, 3);
                 Assert.Equal(mvc.AcquiredMvcValue.Value.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US")), host.Main.RepRun.Props["MVC"]);
                 Assert.False(mvc.ManuallyEnteredMVC);
+
+                TimeAxis axis = Drive.Field<TimeAxis>(Runner(host), "mOperTimeAxis");
+                axis.UserMoveMarker(axis.LM, new Utilities.SampleTime(0));
+                axis.UserMoveMarker(axis.RM, new Utilities.SampleTime(2000));   // the rest before the burst
+                Assert.Equal(0.1 - offset, mvc.AcquiredMvcValue.Value, 3);
             }
         }
 
