@@ -199,6 +199,7 @@ namespace PDaqTest
 			}
 
 			int selectIndex = 0;
+			ListViewItem selectItem = null;
 			foreach (DBTestDescriptionConfig item in mMainTest.TestDescription.GetConfigsOwned())
 			{
 				try
@@ -235,10 +236,11 @@ namespace PDaqTest
 					listViewConfigs.Items.Add(configItem);
 
 					// Preselects the configuration that is currently loaded. Otherwise index 0 is
-					// selected, which is the first project, or the up entry inside a folder.
+					// selected, which is the first project, or the up entry inside a folder. The item
+					// is kept, not its index: a list view with a sorter may sort on each add (Mono's does).
 					if (mMainTest.TCD != null && mMainTest.TCD.ThisKey == item.Key)
 					{
-						selectIndex = listViewConfigs.Items.Count - 1;
+						selectItem = configItem;
 					}
 				}
 				catch (Exception)
@@ -251,7 +253,7 @@ namespace PDaqTest
 			// not move focus into the list.
 			if (listViewConfigs.Items.Count > 0 && !toolStripFilterText.Focused)
 			{
-				listViewConfigs.Items[selectIndex].Selected = true;
+				(selectItem ?? listViewConfigs.Items[selectIndex]).Selected = true;
 				listViewConfigs.Select();
 			}
 
@@ -1009,8 +1011,8 @@ namespace PDaqTest
 
 			// users
 			PrintableSection section2 = new PrintableSection("Users", Resources.user16);
-			section2.SectionItems.Add(new PrintableSectionItem("Operator", config.Operator.ToString()));
-			section2.SectionItems.Add(new PrintableSectionItem("Subject", config.Subject.ToString()));
+			section2.SectionItems.Add(new PrintableSectionItem("Operator", Convert.ToString(config.Operator)));
+			section2.SectionItems.Add(new PrintableSectionItem("Subject", Convert.ToString(config.Subject)));
 
 			pu.Sections.Add(section2);
 

@@ -79,7 +79,8 @@ namespace Base
             return tdc;
         }
 
-        /// <summary>An independent copy of the stored configuration; an unknown key or name throws.</summary>
+        /// <summary>An independent copy of the stored configuration; an unknown key throws, an unknown name gives null
+        /// (the manager restores each item it is about to rename by its text, project folders too).</summary>
         public DF.TestConfigurationDescriptor RestoreConfigFromDB(long key)
         {
             return Restored(new DBTestDescriptionConfig(key));
@@ -88,9 +89,7 @@ namespace Base
         public DF.TestConfigurationDescriptor RestoreConfigFromDB(string name, bool flag)
         {
             DBTestDescriptionConfig tdc = TestDescription.GetConfigsOwned(name).FirstOrDefault();
-            if (tdc == null)
-                throw new Exception("No configuration named \"" + name + "\".");
-            return Restored(tdc);
+            return tdc == null ? null : Restored(tdc);
         }
         DF.TestConfigurationDescriptor Restored(DBTestDescriptionConfig tdc)
         {

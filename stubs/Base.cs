@@ -134,8 +134,11 @@ namespace Base
         }
     }
 
+    [Serializable]
     public class PerSensorSettingsDictionary : Dictionary<string, object>
     {
+        public PerSensorSettingsDictionary() { }
+        protected PerSensorSettingsDictionary(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
     }
 
     public class PlugInManager
@@ -145,8 +148,11 @@ namespace Base
         public TestDefinitionBase FindTest(string name) { return default; }
     }
 
+    [Serializable]
     public class SensorSettingsDictionary : Dictionary<string, PerSensorSettingsDictionary>
     {
+        public SensorSettingsDictionary() { }
+        protected SensorSettingsDictionary(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
     }
 
     public class SnapInDescription

@@ -13,6 +13,8 @@ namespace PDaqTest.Tests
         static ListView List(Host host) { return Drive.Field<ListView>(Manager(host), "listViewConfigs"); }
         static string[] Names(Host host) { return host.Main.TestDescription.GetConfigsOwned().Select(c => c.Name).OrderBy(n => n).ToArray(); }
 
+        static string[] Shown(Host host) { return List(host).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray(); }
+
         static void Select(Host host, string name)
         {
             ListView list = List(host);
@@ -127,6 +129,222 @@ namespace PDaqTest.Tests
                 }
                 finally { DF.TestConfigurationDescriptor.TransferFilePath = null; }
                 Assert.Equal(new[] { "New Test Configuration 1", "New Test Configuration 1 (2)" }, Names(host));
+            }
+        }
+
+        /// <summary>Drops what ItemDrag hands over (the configuration's key) on the item named <paramref name="target"/>.</summary>
+        static void DropOn(Host host, long configKey, string target)
+        {
+            ListViewItem item = List(host).Items.Cast<ListViewItem>().First(i => i.Text == target);
+            System.Drawing.Point at = List(host).PointToScreen(new System.Drawing.Point(item.Bounds.X + 5, item.Bounds.Y + 5));
+            var drop = new DragEventArgs(new DataObject(configKey), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move);
+            Drive.Call(Manager(host), "listViewConfigs_DragOver", List(host), drop);
+            if (drop.Effect == DragDropEffects.Move)
+                Drive.Call(Manager(host), "listViewConfigs_DragDrop", List(host), drop);
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void FoldersOpenAndCloseAndTakeConfigurationsDroppedOnThem()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewProjectButton_Click");
+                Assert.Equal(new[] { "New Project 1", "New Test Configuration 1", "New Test Configuration 2" }, Shown(host));
+                Assert.Equal(1, List(host).Items[0].ImageIndex);
+                Assert.Equal("New Test Configuration 2", List(host).SelectedItems.Cast<ListViewItem>().Single().Text);
+
+                long key = host.Main.TestDescription.GetConfigsOwned("New Test Configuration 1")[0].Key;
+                DropOn(host, key, "New Test Configuration 2");
+                DropOn(host, key, "New Project 1");
+                Assert.Equal(new[] { "New Project 1", "New Test Configuration 2" }, Shown(host));
+
+                Select(host, "New Project 1");
+                Drive.Click(Manager(host), "listViewConfigs_DoubleClick");
+                Assert.Equal(new[] { "Default", "New Test Configuration 1" }, Shown(host));
+                Assert.Equal(2, List(host).Items[0].ImageIndex);
+                Assert.False(Drive.Field<ToolStripButton>(Manager(host), "toolStripNewProjectButton").Enabled);
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Assert.Equal(new[] { "Default", "New Test Configuration 1", "New Test Configuration 3" }, Shown(host));
+
+                DropOn(host, key, "Default");
+                Assert.Equal(new[] { "Default", "New Test Configuration 3" }, Shown(host));
+                Drive.Click(Manager(host), "toolStripUpButton_Click");
+                Assert.Equal(new[] { "New Project 1", "New Test Configuration 1", "New Test Configuration 2" }, Shown(host));
+            }
+        }
+
+        /// <summary>Stores a subject (no operator), one EMG sensor and one task "Zero" in the configuration, as the editor would.</summary>
+        static PDaqTCD Fill(Host host, string name)
+        {
+            PDaqTCD stored = (PDaqTCD)host.Main.RestoreConfigFromDB(name);
+            stored.Subject = new PersonRecord { Name = "Ann" };
+            stored.PCC.AddSensor(new DF.SensorEMG(), stored.PrimaryInputSSName, 1);
+            stored.PDaqTasks.Add(new PDaqOffsetCompensateTaskSettings { Name = "Zero" });
+            host.Main.SaveConfigToDB(stored);
+            return stored;
+        }
+
+        [Fact]
+        public void TheCurrentConfigurationIsSelectedWhereverTheSortPutsIt()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Call(Manager(host), "listViewConfigs_AfterLabelEdit", List(host), new LabelEditEventArgs(1, "A Rig"));
+                Assert.Equal(new[] { "A Rig", "New Test Configuration 1" }, Shown(host));
+                Assert.Equal("A Rig", List(host).SelectedItems.Cast<ListViewItem>().Single().Text);
+                Assert.Equal("A Rig", host.Main.TCD.Name);
+            }
+        }
+
+        [Fact]
+        public void AFolderIsRenamedLikeAConfiguration()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewProjectButton_Click");
+                Select(host, "New Project 1");
+                var edit = new LabelEditEventArgs(0);
+                Drive.Call(Manager(host), "listViewConfigs_BeforeLabelEdit", List(host), edit);
+                Assert.False(edit.CancelEdit);
+                Drive.Call(Manager(host), "listViewConfigs_AfterLabelEdit", List(host), new LabelEditEventArgs(0, "Knee Study"));
+                Assert.Equal(new[] { "Knee Study" }, Shown(host));
+            }
+        }
+
+        [Fact]
+        public void SelectingAConfigurationFillsTheSummary()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                PDaqTCD stored = Fill(host, "New Test Configuration 1");
+                Select(host, "New Test Configuration 1");
+                Assert.Equal("New Test Configuration 1", host.Main.TCD.Name);
+                var bar = Drive.Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(Manager(host), "ultraExplorerBar1");
+                string[] Texts(int group) { return bar.Groups[group].Container.Controls[0].Controls.Cast<Control>().Select(c => c.Text).ToArray(); }
+                Assert.Equal(new[] { "Name: New Test Configuration 1", "Project: Default" }, Texts(0).Take(2));
+                Assert.Equal(new[] { "Operator: ", "Subject: Ann" }, Texts(1));
+                Assert.Equal(new[] { "A/D Device: " + stored.PrimaryInputSSName, "Sensors:", "EMG (EMG)" }, Texts(2));
+                Assert.Equal(new[] { "Zero" }, Texts(3));
+            }
+        }
+
+        [Fact]
+        public void DeleteAsksFirstAndSparesTheDefaultProjectAndProjectsWithRuns()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewProjectButton_Click");
+                Drive.Click(Manager(host), "toolStripNewProjectButton_Click");
+                Select(host, "New Test Configuration 1");
+                Drive.AnswerMessageBox(DialogResult.No);
+                Drive.Click(Manager(host), "toolStripDeleteButton_Click");
+                Assert.Equal(new[] { "New Project 1", "New Project 2", "New Test Configuration 1" }, Shown(host));
+                Drive.AnswerMessageBox(DialogResult.Yes);
+                Drive.Click(Manager(host), "toolStripDeleteButton_Click");
+                Assert.Equal(new[] { "New Project 1", "New Project 2" }, Shown(host));
+
+                DB.Get().TestRunCollection.Add(new DBTestRun { Name = "Run 1", ProjectReference = DB.Get().ProjectCollection.First(p => p.Name == "New Project 1").Key });
+                Select(host, "New Project 1");
+                Drive.AnswerMessageBox(DialogResult.OK);
+                Drive.Click(Manager(host), "toolStripDeleteButton_Click");
+                Assert.Equal(new[] { "New Project 1", "New Project 2" }, Shown(host));
+
+                Select(host, "New Project 2");
+                Drive.Click(Manager(host), "listViewConfigs_DoubleClick");
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Select(host, "Default");
+                Drive.AnswerMessageBox(DialogResult.OK);
+                Drive.Click(Manager(host), "toolStripDeleteButton_Click");
+                Assert.Equal(new[] { "Default", "New Project 1", "New Project 2" }, DB.Get().ProjectCollection.Select(p => p.Name).OrderBy(n => n));
+
+                Drive.Click(Manager(host), "toolStripUpButton_Click");
+                Select(host, "New Project 2");
+                Drive.AnswerMessageBox(DialogResult.Yes);
+                Drive.Click(Manager(host), "toolStripDeleteButton_Click");
+                Assert.Equal(new[] { "New Project 1" }, Shown(host));
+                Assert.Empty(Names(host));
+            }
+        }
+
+        [Fact]
+        public void AnEmblemOverlaysTheIconUntilNoneIsChosen()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Select(host, "New Test Configuration 1");
+                Drive.Click(Manager(host), "starToolStripMenuItem_Click");
+                Assert.NotNull(((DF.TestConfigurationDescriptor)host.Main.TestDescription.GetConfigsOwned()[0].ConfigObject).Emblem);
+                Assert.Equal(3, List(host).Items[0].ImageIndex);
+                Drive.Click(Manager(host), "noneToolStripMenuItem_Click");
+                Assert.Null(((DF.TestConfigurationDescriptor)host.Main.TestDescription.GetConfigsOwned()[0].ConfigObject).Emblem);
+                Assert.Equal(0, List(host).Items[0].ImageIndex);
+            }
+        }
+
+        [Fact]
+        public void ClickingTheSortedColumnReversesTheOrderAndIsKept()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "detailsToolStripMenuItem_Click");
+                Drive.Call(Manager(host), "listViewConfigs_ColumnClick", List(host), new ColumnClickEventArgs(0));
+                Assert.Equal(new[] { "New Test Configuration 2", "New Test Configuration 1" }, Shown(host));
+                host.Main.DoingExit();
+
+                host.Start();
+                Assert.Equal(View.Details, List(host).View);
+                Assert.Equal(new[] { "New Test Configuration 2", "New Test Configuration 1" }, Shown(host));
+            }
+        }
+
+        [Fact]
+        public void PrintWritesTheConfigurationReportAlsoWithoutAnOperator()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Fill(host, "New Test Configuration 1");
+                Select(host, "New Test Configuration 1");
+                string folder = System.IO.Path.Combine(host.Folder, "print");
+                System.Environment.SetEnvironmentVariable(PrintUtility.FolderVariable, folder);
+                try { Drive.Click(Manager(host), "printConfigurationToolStripMenuItem_Click"); }
+                finally { System.Environment.SetEnvironmentVariable(PrintUtility.FolderVariable, null); }
+                string report = System.Text.RegularExpressions.Regex.Replace(System.IO.File.ReadAllText(System.IO.Directory.GetFiles(folder).Single()), " +", " ");
+                foreach (string line in new[] { "Name: New Test Configuration 1", "Operator: \n", "Subject: Ann", "Nominal Sampling Rate: 2000 Hz", "EMG:", "Calibration: none", "Zero:" })
+                    Assert.Contains(line, report);
+            }
+        }
+
+        [Fact]
+        public void ReturningFromTheCalibrationTestReloadsTheConfigurationItSaved()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Select(host, "New Test Configuration 1");
+                Drive.Click(Manager(host), "doneButton_Click");
+                PDaqTCD calibrated = (PDaqTCD)host.Main.RestoreConfigFromDB("New Test Configuration 1");
+                calibrated.SampleRate = 4000;
+                host.Main.SaveConfigToDB(calibrated);
+
+                TestDefinitionBase calibration = new TestDefinitionBase { TestReturnStatus = ETestReturnStatus.SUCCESS, TestResultDetails = calibrated.ThisKey };
+                host.Main.ReInitTestOnReturn(calibration, ETestReturnStatus.SUCCESS);
+                Assert.Equal(4000, host.Main.TCD.SampleRate);
+                PDaqTestConfigEditor editor = host.Main.ConfigPane.ConfigEditor;
+                Assert.Equal("4000", Drive.Field<ComboBox>(Drive.Field<ADCardPane>(editor, "adCardPane"), "comboBoxSampleRate").Text);
+                Assert.Equal("The Sensor calibration test returned status: SUCCESS", Sysout.Get().Messages.Last().Value);
             }
         }
     }
