@@ -211,8 +211,9 @@ namespace PDaqTest
         {
             mMainTest.ConfigPane.BreadcrumbNavigator.SetSize(1);
             mMainTest.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Add(new UIHelpers.Breadcrumb("Configuration: " + mMainTest.TCD.Name, true));
-            // This handler is added on every populate and removed only once in the back and next
-            // handlers, so repeated populates can leave several subscriptions.
+            // Removed before it is added, so repeated populates keep a single subscription; the
+            // back and next handlers remove it.
+            mMainTest.ConfigPane.BreadcrumbNavigator.BackClick -= buttonBack_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.BackClick += buttonBack_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.Invalidate();
             subjectOperatorPane.SubjectSelector.SelectedUser = mMainTest.TCD.Subject;

@@ -308,12 +308,6 @@ namespace PDaqTest
                     }
                 }
             }
-            else
-            {
-                // Releasing the left button drops the pending clone, so the next press starts a
-                // fresh drag.
-                mDraggingItem = null;
-            }
 
         }
 
@@ -447,6 +441,9 @@ namespace PDaqTest
 
         private void protocolTasks_MouseDown(object sender, MouseEventArgs e)
         {
+            // Each press drops the pending clone, so it starts a fresh drag. (Mono moves the pointer
+            // over the view, buttons up, before it delivers the drop, so a move must not clear it.)
+            mDraggingItem = null;
              if(e.Button == MouseButtons.Right)
             {
                 Point pos = this.protocolTasks.RightClick_FindRealLocation(new Point(e.X,e.Y));
@@ -462,8 +459,8 @@ namespace PDaqTest
         }
 
         /// <summary>
-        /// The clone is inserted at the selected index, so it sits before the original, and the
-        /// selection at sel then points to the copy.
+        /// The clone gets a name unique in the list, as a Ctrl-drag copy does. It is inserted at the
+        /// selected index, so it sits before the original, and the selection at sel then points to the copy.
         /// </summary>
         private void taskDuplicateToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -473,6 +470,7 @@ namespace PDaqTest
             if (sel != -1)
             {   
                 copy = Utilities.Utilities.Clone<PDaqTaskSettings>(mMainTest.TCD.PDaqTasks[sel]);
+                copy.Name = mMainTest.TCD.PDaqTasks.MakeUniqueName(copy.Name, null);
                 mMainTest.TCD.PDaqTasks.Insert(sel, copy);
                 PopulateUI();
                 protocolTasks.SelectedIndex = sel;
