@@ -211,6 +211,8 @@ namespace PDaqTest
         {
             mMainTest.ConfigPane.BreadcrumbNavigator.SetSize(1);
             mMainTest.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Add(new UIHelpers.Breadcrumb("Configuration: " + mMainTest.TCD.Name, true));
+            // Removed before it is added, so repeated populates keep a single subscription; the
+            // back and next handlers remove it.
             mMainTest.ConfigPane.BreadcrumbNavigator.BackClick -= buttonBack_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.BackClick += buttonBack_Click;
             mMainTest.ConfigPane.BreadcrumbNavigator.Invalidate();
