@@ -212,7 +212,8 @@ namespace Base
         /// <summary>Seconds.</summary>
         public double DefaultRmsWindowWidth { get; set; } = 0.125;
         public double DefaultPreviewDurationSec { get; set; } = 10;
-        public bool SaveFilePromptEnabled { get; set; }
+        /// <summary>Start Test asks for the run's name.</summary>
+        public bool SaveFilePromptEnabled { get; set; } = true;
         public bool ProceedDirectly { get; set; }
     }
 }

@@ -320,25 +320,20 @@ namespace PDaqTest.Tests
                 ChoosePeople(editor, "Ann", "Bob");
                 Show(editor, 3);
                 AddTask(editor, "Offset Compensation", 0);
-                AppPrefs.Get().Prefs.SaveFilePromptEnabled = true;
-                try
-                {
-                    Drive.Answer<DialogGetTestRunName>(d => d.TestRunName = "Ann first");
-                    Drive.Click(editor, "buttonNext_Click");
-                    Assert.Same(host.Main.ConfigPane.TestRunPane, host.Main.ConfigPane.CurrentPane);
-                    Assert.Equal("Run: Ann first", host.Main.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Last().Text);
-                    Assert.Equal(TaskNames(host), Drive.Field<ProtocolSequenceView>(host.Main.ConfigPane.TestRunPane, "protocolSequenceView").Items.Select(i => i.Name));
-                    Assert.Equal("2", host.Main.TestDescription.Props["MasterRunNum"]);
-                    DBTestRun run = DB.Get().TestRunCollection.FindItemByName("Ann first");
-                    Assert.Equal("New Test Configuration 1", run.TestConfigName);
-                    Assert.Equal(host.Main.TCD.Subject.Key, run.TestSubjectLink);
-                    Assert.Equal(0L, run.ProjectReference);
+                Drive.Answer<DialogGetTestRunName>(d => d.TestRunName = "Ann first");
+                Drive.Click(editor, "buttonNext_Click");
+                Assert.Same(host.Main.ConfigPane.TestRunPane, host.Main.ConfigPane.CurrentPane);
+                Assert.Equal("Run: Ann first", host.Main.ConfigPane.BreadcrumbNavigator.Breadcrumbs.Last().Text);
+                Assert.Equal(TaskNames(host), Drive.Field<ProtocolSequenceView>(host.Main.ConfigPane.TestRunPane, "protocolSequenceView").Items.Select(i => i.Name));
+                Assert.Equal("2", host.Main.TestDescription.Props["MasterRunNum"]);
+                DBTestRun run = DB.Get().TestRunCollection.FindItemByName("Ann first");
+                Assert.Equal("New Test Configuration 1", run.TestConfigName);
+                Assert.Equal(host.Main.TCD.Subject.Key, run.TestSubjectLink);
+                Assert.Equal(0L, run.ProjectReference);
 
-                    Drive.Call(host.Main.ConfigPane.TestRunPane, "descriptiveButtonReturnToConfigEditor_Click", null, EventArgs.Empty);
-                    Drive.Answer<DialogGetTestRunName>(d => d.TestRunName = "Ann first");
-                    Drive.Click(editor, "buttonNext_Click");
-                }
-                finally { AppPrefs.Get().Prefs.SaveFilePromptEnabled = false; }
+                Drive.Call(host.Main.ConfigPane.TestRunPane, "descriptiveButtonReturnToConfigEditor_Click", null, EventArgs.Empty);
+                Drive.Answer<DialogGetTestRunName>(d => d.TestRunName = "Ann first");
+                Drive.Click(editor, "buttonNext_Click");
                 Assert.Equal("3", host.Main.TestDescription.Props["MasterRunNum"]);
                 Assert.Single(DB.Get().All<DBTestRun>());
             }
@@ -365,13 +360,8 @@ namespace PDaqTest.Tests
                 Drive.Click(editor, "buttonBack_Click");
 
                 Select("New Test Configuration 1");
-                AppPrefs.Get().Prefs.SaveFilePromptEnabled = true;
-                try
-                {
-                    Drive.Answer<DialogGetTestRunName>(d => { d.SelectedSubject = new PersonRecord { Name = "Cy" }; d.SelectedOperator = new PersonRecord { Name = "Di" }; });
-                    Drive.Click(manager, "toolStripQuickRunButton_Click");
-                }
-                finally { AppPrefs.Get().Prefs.SaveFilePromptEnabled = false; }
+                Drive.Answer<DialogGetTestRunName>(d => { d.SelectedSubject = new PersonRecord { Name = "Cy" }; d.SelectedOperator = new PersonRecord { Name = "Di" }; });
+                Drive.Click(manager, "toolStripQuickRunButton_Click");
                 Assert.Same(host.Main.ConfigPane.TestRunPane, host.Main.ConfigPane.CurrentPane);
                 Assert.Equal(new[] { "Cy", "Di" }, new[] { host.Main.TCD.Subject.Name, host.Main.TCD.Operator.Name });
                 Assert.False(editor.IsQuickRun);

@@ -27,6 +27,7 @@ namespace PDaqTest.Tests
             }
             Drive.Field<TreeView>(editor, "treeView1").SelectedNode = Drive.Field<TreeNode>(editor, "protocol");
             Drive.Field<ProtocolDetailsPane>(editor, "protocolDetailsPane").PopulateUI();
+            Drive.Answer<UIHelpers.DialogGetTestRunName>(d => { });
             Drive.Click(editor, "buttonNext_Click");
             return host.Main.ConfigPane.TestRunPane;
         }
@@ -467,6 +468,7 @@ namespace PDaqTest.Tests
                 var items = Drive.Field<PDaqUI.ProtocolSequenceView>(runPane, "protocolSequenceView").Items;
                 Assert.All(items, i => Assert.Equal(PDaqUI.ProtocolSequenceItem.EmblemStyle.Check, i.Emblem));
 
+                Drive.Answer<UIHelpers.DialogGetTestRunName>(d => { });
                 Drive.Click(runPane, "descriptiveButtonNextSubject_Click");
                 Assert.Equal(2, DB.Get().All<DBTestRun>().Count);
                 Assert.False(first.Completed);
