@@ -16,7 +16,7 @@ namespace PDaqTest
 		{
 			mMainTest = mainTest;	
 			
-            AutoScaleMode = AutoScaleMode.Font;
+            AutoScaleMode = AutoScaleMode.Dpi;
 			
 			//This call is required by the Windows Form Designer.
 			InitializeComponent();

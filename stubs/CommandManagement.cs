@@ -91,7 +91,7 @@ namespace CommandManagement
                 local.Update(sender);
         }
 
-        IEnumerable<Command> LocalsNamed(string name)
+        internal IEnumerable<Command> LocalsNamed(string name)
         {
             return mHandlers.OfType<IUICommandHandler>().Where(h => h.UIHandlerActive && h.LocalCommands != null)
                 .Select(h => h.LocalCommands[name]).Where(c => c != null).ToList();

@@ -937,9 +937,23 @@ namespace DF
         }
     }
 
-    /// <summary>Operator plots: outputs stacked over a scrolling time axis.</summary>
+    /// <summary>Operator plots: outputs stacked over a scrolling time axis. Its context menu runs the commands
+    /// POCMaximizeSelf and POCEqualSizeSelf of the active command handlers, from an item whose Tag is this plot.</summary>
     public class ScrollingPOC : PipelineOutputContainerBase
     {
+        public ScrollingPOC()
+        {
+            ContextMenuStrip = new ContextMenuStrip();
+            foreach (string[] c in new[] { new[] { "POCMaximizeSelf", "Maximize" }, new[] { "POCEqualSizeSelf", "Equal Sizes" } })
+            {
+                string name = c[0];
+                ToolStripItem item = ContextMenuStrip.Items.Add(c[1]);
+                item.Tag = this;
+                item.Click += (s, e) => { foreach (var cmd in CommandManagement.CommandManager.Get().LocalsNamed(name)) cmd.Execute(item); };
+                ContextMenuStrip.Opening += (s, e) => item.Enabled = CommandManagement.CommandManager.Get().LocalsNamed(name).Any(cmd => { cmd.Update(item); return cmd.Enabled; });
+            }
+        }
+
         public bool MultiColumn { get; set; }
         public TimeZoomPanControls TimeZoomPanControls { get; set; }
     }

@@ -208,11 +208,12 @@ namespace Infragistics.Win.UltraWinDock
             {
                 return;
             }
-            // The window stays; closing it docks the pane again, or hides it where closing is allowed.
+            // The window stays; closing it docks the pane again (once the close click is over, since docking
+            // disposes the window), or hides it where closing is allowed.
             e.Cancel = true;
             if (mSettings.AllowClose == DefaultableBoolean.False)
             {
-                Dock(true);
+                mFloatForm.BeginInvoke(new Action(() => Dock(true)));
             }
             else
             {

@@ -115,7 +115,7 @@ namespace UIHelpers
     /// <summary>
     /// Holds panes side by side and shows one of them at a time: at first the first child added. Next and Back
     /// move to the neighbouring child and raise MoveComplete. A move finishes at once; there is no animation.
-    /// If the pane on show is removed, the one before it is shown.
+    /// If the pane on show is removed, the one before it is shown. Each pane fills the panel.
     /// </summary>
     public class SlidingPanel : Panel
     {
@@ -184,6 +184,7 @@ namespace UIHelpers
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
+            e.Control.Dock = DockStyle.Fill;
             if (mCurrent == null)
                 Show(e.Control);
             else

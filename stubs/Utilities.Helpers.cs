@@ -126,7 +126,7 @@ namespace Utilities
                 SizeChanged_Splitter(container, EventArgs.Empty);
         }
 
-        /// <summary>Shares a nested splitter's length out equally among its panes.</summary>
+        /// <summary>Shares a nested splitter's length out equally among its panes, showing any it had collapsed.</summary>
         public static void SizeChanged_Splitter(object sender, EventArgs e)
         {
             List<SplitContainer> chain = new List<SplitContainer>();
@@ -135,6 +135,7 @@ namespace Utilities
             for (int i = 0; i < chain.Count; i++)
             {
                 SplitContainer c = chain[i];
+                c.Panel1Collapsed = c.Panel2Collapsed = false;
                 int length = c.Orientation == Orientation.Vertical ? c.Width : c.Height;
                 int panes = chain.Count - i + 1;
                 int distance = length / panes;
@@ -143,7 +144,8 @@ namespace Utilities
             }
         }
 
-        /// <summary>Puts the controls side by side in a chain of splitters, one control a pane.</summary>
+        /// <summary>Puts the controls side by side in a chain of splitters, one control a pane; each Panel1.Tag holds
+        /// the number of plots in Panel1 (one).</summary>
         public static void BuildNestedSplitter(Control.ControlCollection parent, List<Control> controls, Orientation orientation)
         {
             if (controls.Count == 0)
@@ -157,6 +159,7 @@ namespace Utilities
             SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = orientation };
             controls[0].Dock = DockStyle.Fill;
             split.Panel1.Controls.Add(controls[0]);
+            split.Panel1.Tag = 1;
             BuildNestedSplitter(split.Panel2.Controls, controls.GetRange(1, controls.Count - 1), orientation);
             parent.Add(split);
         }

@@ -1643,7 +1643,7 @@ namespace PDaqTest.PDaqTaskRun
                 {
                     return Convert.ToInt32(bEmgOnly) + Convert.ToInt32(bAccOnly) + Convert.ToInt32(bGyOnly) + Convert.ToInt32(bMagOnly);
                 }
-                else if (((DF.SensorTrigno)sen).IsBtGenSensor)
+                else if (sen is DF.SensorTrigno && ((DF.SensorTrigno)sen).IsBtGenSensor)
                 {
                     return Convert.ToInt32(bEmgOnly) * sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.EMG && x.Active).Count()
                         + (Convert.ToInt32(bEmgOnly) * sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.ACC && x.Active).Count() > 0 ? 1 : 0)

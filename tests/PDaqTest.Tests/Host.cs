@@ -50,6 +50,9 @@ namespace PDaqTest.Tests
         public void Dispose()
         {
             mWatchdog.Dispose();
+            // The runner on show leaves the host's commands, as it would when the program ends.
+            PDaqTaskRun.PDaqTaskRunner runner = Main.ConfigPane.LoadedTaskRunner;
+            if (runner != null) runner.UnhookFromCommandsAndPipeline();
             Window.Dispose();
             try { Directory.Delete(Folder, true); } catch (IOException) { }
             if (Unanswered.Count > 0)

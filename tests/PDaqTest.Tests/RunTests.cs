@@ -88,6 +88,49 @@ namespace PDaqTest.Tests
         }
     
         [Fact]
+        public void TheTaskListShowsItsButtonsAtTheirDesignedHeight()
+        {
+            using (Host host = new Host())
+            {
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { new SensorEMG() }, new PDaqTestExportTaskSettings());
+                Assert.Equal(62, Drive.Field<Control>(runPane, "descriptiveButtonRunStep").Height);
+            }
+        }
+
+        [Fact]
+        public void PlotAndStoreOfATetheredSensorWithPlotOptionsBuildsItsPlot()
+        {
+            using (Host host = new Host())
+            {
+                SensorEMG sensor = new SensorEMG();
+                var plot = new PDaqSimplePlotTaskSettings { RunTime = 1 };
+                plot.SensorsForOperator.Add(sensor);
+                // What the plot options dialog of a tethered EMG sensor leaves.
+                plot.PerSensorData = new SensorSettingsDictionary { { "EMG", new PerSensorSettingsDictionary { { "AudioOutput", false }, { "EKGHeartRate", false }, { "RmsOverlay", false }, { "PlotAll", true }, { "LogOnly", false } } } };
+                StartTest(host, new SensorBase[] { sensor }, plot).RunTaskAt(0);
+                Assert.Equal(new[] { "EMG" }, DFController.Get().CDPList.Select(p => p.Name));
+            }
+        }
+
+        [Fact]
+        public void APlotColumnIsMaximisedFromItsMenuAndTheColumnsAreMadeEqualAgain()
+        {
+            using (Host host = new Host())
+            {
+                SensorTrignoDefault sensor = new SensorTrignoDefault();
+                var plot = new PDaqSimplePlotTaskSettings { RunTime = 1, OperatorPlotColumns = 2 };
+                plot.SensorsForOperator.Add(sensor);
+                StartTest(host, new SensorBase[] { sensor }, plot).RunTaskAt(0);
+                SplitContainer columns = (SplitContainer)Drive.Field<Panel>(Runner(host), "panelOperatorPlotArea").Controls[0];
+                ContextMenuStrip menu = columns.Panel2.Controls[0].ContextMenuStrip;
+                menu.Items[0].PerformClick();
+                Assert.True(columns.Panel1Collapsed);
+                menu.Items[1].PerformClick();
+                Assert.False(columns.Panel1Collapsed);
+            }
+        }
+
+        [Fact]
         public void SignalPreviewStartsByItselfAndShowsOnlyTheFeedbackSensorsEmg()
         {
             Environment.SetEnvironmentVariable(InputSubsystemBase.SamplesCsvVariable, null);
