@@ -12,6 +12,8 @@ namespace Example
         static void Main()
         {
             Application.EnableVisualStyles();
+            // The host reports an error raised on the UI thread in its message list and carries on.
+            Application.ThreadException += (s, e) => Base.Sysout.Get().DisplayUserMessage(Base.EMessageSeverity.Error, e.Exception.Message);
             MainForm host = MainForm.Get();
             PDaqTestMain test = new PDaqTestMain();
             test.Dock = DockStyle.Fill;
