@@ -13,9 +13,10 @@ namespace PDaqTest.Tests
         public PDaqTestMain Main;
         public Form Window;
 
-        /// <summary>Dialogs that nobody answered within 5 s: closed, so that a test fails instead of hanging.</summary>
+        /// <summary>Dialogs that nobody answered within 10 s: closed, so that a test fails instead of hanging.</summary>
         public readonly System.Collections.Generic.List<string> Unanswered = new System.Collections.Generic.List<string>();
-        readonly Timer mWatchdog = new Timer { Interval = 5000 };
+        readonly Timer mWatchdog = new Timer { Interval = 1000 };
+        readonly System.Collections.Generic.Dictionary<Form, DateTime> mSeen = new System.Collections.Generic.Dictionary<Form, DateTime>();
 
         public Host(bool lite = true)
         {
@@ -24,11 +25,16 @@ namespace PDaqTest.Tests
             mWatchdog.Tick += (s, e) =>
             {
                 foreach (Form f in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
-                    if (f.Modal && f.Visible)
+                {
+                    if (!f.Modal || !f.Visible) continue;
+                    if (!mSeen.ContainsKey(f)) mSeen[f] = DateTime.Now;
+                    else if (DateTime.Now - mSeen[f] > TimeSpan.FromSeconds(10))
                     {
+                        mSeen.Remove(f);
                         Unanswered.Add(f.Text + ": " + string.Join(" ", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<Control>(f.Controls), c => c.Text)));
                         f.DialogResult = DialogResult.Cancel;
                     }
+                }
             };
             mWatchdog.Start();
         }

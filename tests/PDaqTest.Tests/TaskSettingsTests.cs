@@ -266,6 +266,8 @@ namespace PDaqTest.Tests
                 string wav = Path.Combine(host.Folder, "tone.wav");
                 F<RadioButton>(tabs, "radioButtonPlayFile").Checked = true;
                 File.WriteAllBytes(wav, new byte[44]);
+                // The dialog opens in the folder last used (Mono keeps it per user); a person first goes to the file's folder.
+                Drive.Field<OpenFileDialog>(tabs, "openFileDialog1").InitialDirectory = host.Folder;
                 AnswerFileDialog(wav);
                 Drive.Call(tabs, "textBoxPromptSound_DoubleClick", tabs, EventArgs.Empty);
                 Assert.Equal(new object[] { wav, false, false }, new object[] { prompt.AudioFile, prompt.UseTTS, prompt.UseBeep });
