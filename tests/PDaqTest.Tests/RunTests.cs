@@ -484,7 +484,7 @@ namespace PDaqTest.Tests
             {
                 SensorEMG sensor = new SensorEMG();
                 var first = new PDaqSimplePlotTaskSettings { RunTime = 1, ContinueToNextTaskAuto = true };
-                var second = new PDaqSimplePlotTaskSettings { RunTime = 3, NumReps = 2, UseDefaultPrompts = false };
+                var second = new PDaqSimplePlotTaskSettings { RunTime = 3, NumReps = 2, UseDefaultPrompts = false, CountdownAfterStop = true, CountdownAfterStopTime = TimeSpan.FromSeconds(30) };
                 second.PromptList = new PDaqPromptInfoList { new PDaqPromptInfo { TimeSec = 0.5f, OperatorPromptText = "Squeeze now" } };
                 first.SensorsForOperator.Add(sensor);
                 second.SensorsForOperator.Add(sensor);
@@ -503,6 +503,7 @@ namespace PDaqTest.Tests
                     Assert.True(Until(() => Drive.Field<Label>(Runner(host), "labelOperatorPrompt").Text == "Squeeze now"));
                     DFController.Get().DeliverFrames(6000);
                     Assert.True(Until(() => !DFController.Get().DataFlowing && !Drive.Field<System.Timers.Timer>(Runner(host), "m_timer").Enabled));
+                    Assert.Single(Application.OpenForms.OfType<UIHelpers.DialogCountdown>(), f => f.Visible);
                     Drive.Field<Label>(Runner(host), "labelOperatorPrompt").Text = "";
                 }
                 Assert.Equal(3, DB.Get().All<DBRepRun>().Count);
