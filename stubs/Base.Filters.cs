@@ -56,9 +56,9 @@ namespace Base
         public double MeanSquare { get { return Math.Max(0, mSumSq / mCount); } }
     }
 
-    /// <summary>sqrt(mean(x^2)) over the last WindowWidth samples (WindowLength when no width is set).</summary>
+    /// <summary>A filter over the last WindowWidth samples of a path (WindowLength when no width is set).</summary>
     [Serializable]
-    public class FilterSlidingRMS : DFFilterBase
+    public abstract class SlidingWindowFilter : DFFilterBase
     {
         public int WindowLength { get; set; }
         public int WindowWidth { get; set; }
@@ -67,6 +67,12 @@ namespace Base
 
         internal int Width { get { return WindowWidth > 0 ? WindowWidth : Math.Max(1, WindowLength); } }
         protected internal override object NewState() { return new SlidingWindow(Width); }
+    }
+
+    /// <summary>sqrt(mean(x^2)) over the window.</summary>
+    [Serializable]
+    public class FilterSlidingRMS : SlidingWindowFilter
+    {
         protected internal override double Compute(object state, double x)
         {
             var w = (SlidingWindow)state;
@@ -77,15 +83,8 @@ namespace Base
 
     /// <summary>RMS after removing the window's mean: sqrt(mean(x^2) - mean(x)^2) over the window.</summary>
     [Serializable]
-    public class FilterSlidingACRMS : DFFilterBase
+    public class FilterSlidingACRMS : SlidingWindowFilter
     {
-        public int WindowLength { get; set; }
-        public int WindowWidth { get; set; }
-        /// <summary>Kept with the filter; has no effect on the value here.</summary>
-        public bool SlewRateLimit { get; set; }
-
-        internal int Width { get { return WindowWidth > 0 ? WindowWidth : Math.Max(1, WindowLength); } }
-        protected internal override object NewState() { return new SlidingWindow(Width); }
         protected internal override double Compute(object state, double x)
         {
             var w = (SlidingWindow)state;
