@@ -194,6 +194,19 @@ namespace PDaqTest
         // The details pane is WPF; creating it here alone lets the rest of the tree work where WPF can't load.
         private UserControl MakeSensorDetailsPane(TCESensorNode node)
         {
+            try
+            {
+                return NewSensorDetailsPane(node);
+            }
+            catch (TypeLoadException)
+            {
+                // The pane's WPF parts can't load on this system: an empty pane stands in its place.
+                return new UserControl();
+            }
+        }
+
+        private UserControl NewSensorDetailsPane(TCESensorNode node)
+        {
             return new SensorDetailsPaneAvanti(mMainTest, node);
         }
 

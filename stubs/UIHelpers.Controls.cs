@@ -135,27 +135,58 @@ namespace UIHelpers
 
     public enum CheckableType
     {
+        CheckBox,
         RadioButton
     }
 
     /// <summary>
-    /// A group box with a radio button in its title. Its contents are enabled only while it is checked. Checking
-    /// one unchecks the other CheckableGroupBoxes of the same parent, as radio buttons do.
+    /// A group box with a check box (or, as CheckableType.RadioButton, a radio button) in its title. Its contents
+    /// are enabled only while it is checked. The check box title toggles it; the radio button title checks it and
+    /// unchecks the other CheckableGroupBoxes of the same parent, as radio buttons do.
     /// </summary>
     public class CheckableGroupBox : GroupBox
     {
-        readonly RadioButton mTitleButton;
+        ButtonBase mTitleButton;
+        CheckableType mCheckableType;
         bool mChecked;
 
         public CheckableGroupBox()
         {
-            mTitleButton = new RadioButton { AutoCheck = false, AutoSize = true, Location = new Point(8, 0), Name = "radioButtonTitle" };
-            mTitleButton.Click += (s, e) => Checked = true;
-            Controls.Add(mTitleButton);
+            SetTitleButton(new CheckBox { AutoCheck = false });
             EnableContents();
         }
 
-        public CheckableType CheckableType { get; set; }
+        public CheckableType CheckableType
+        {
+            get { return mCheckableType; }
+            set
+            {
+                mCheckableType = value;
+                SetTitleButton(value == CheckableType.RadioButton ? (ButtonBase)new RadioButton { AutoCheck = false } : new CheckBox { AutoCheck = false });
+            }
+        }
+
+        void SetTitleButton(ButtonBase button)
+        {
+            if (mTitleButton != null)
+                Controls.Remove(mTitleButton);
+            button.AutoSize = true;
+            button.Location = new Point(8, 0);
+            button.Name = "titleButton";
+            button.Text = base.Text;
+            button.Click += (s, e) => Checked = mCheckableType == CheckableType.RadioButton || !Checked;
+            mTitleButton = button;
+            SetTitleChecked();
+            Controls.Add(button);
+        }
+
+        void SetTitleChecked()
+        {
+            if (mTitleButton is RadioButton radio)
+                radio.Checked = mChecked;
+            else
+                ((CheckBox)mTitleButton).Checked = mChecked;
+        }
 
         public bool Checked
         {
@@ -165,9 +196,9 @@ namespace UIHelpers
                 if (value == mChecked)
                     return;
                 mChecked = value;
-                mTitleButton.Checked = value;
+                SetTitleChecked();
                 EnableContents();
-                if (value && Parent != null)
+                if (value && mCheckableType == CheckableType.RadioButton && Parent != null)
                 {
                     foreach (Control sibling in Parent.Controls)
                     {
@@ -187,7 +218,7 @@ namespace UIHelpers
             set
             {
                 base.Text = value;
-                // The radio button carries the title and covers the group box's own caption.
+                // The title button carries the title and covers the group box's own caption.
                 if (mTitleButton != null)
                     mTitleButton.Text = value;
             }

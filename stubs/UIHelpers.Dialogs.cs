@@ -221,15 +221,20 @@ namespace UIHelpers
 
     /// <summary>
     /// Lists the channels of the sensor's input subsystem (marking those in use) with the sensor's first channel
-    /// selected, and lets the user pick the channel the sensor should start on (SelectedChannel).
+    /// selected, and lets the user pick the channel the sensor should start on (SelectedChannel). OK moves the
+    /// sensor there; where it doesn't fit, the reason is shown and the dialog stays open.
     /// </summary>
     public class ReassignChanDialog : Form
     {
         readonly ListBox mChannels;
         readonly DF.InputBlockChannel[] mChannelList;
+        readonly DF.PipelineConfigurationCollection mPcc;
+        readonly DF.SensorBase mSensor;
 
         public ReassignChanDialog(DF.PipelineConfigurationCollection pcc, DF.InputSubsystemBase subsystem, DF.SensorBase sensor)
         {
+            mPcc = pcc;
+            mSensor = sensor;
             TableLayoutPanel table = DialogParts.Prepare(this, "Reassign Channels", 400, 300, "OK", "Cancel");
             string sensorName = sensor == null ? "(none)" : (sensor.UserAssignedName ?? sensor.Name);
             string deviceName = subsystem == null ? "(none)" : subsystem.Name;
@@ -258,6 +263,23 @@ namespace UIHelpers
         {
             get { return mChannels.SelectedIndex < 0 ? null : mChannelList[mChannels.SelectedIndex]; }
             set { mChannels.SelectedIndex = Array.IndexOf(mChannelList, value); }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && mPcc != null)
+            {
+                try
+                {
+                    mPcc.ReassignChannels(mSensor, SelectedChannel);
+                }
+                catch (InvalidOperationException ex)
+                {
+                    MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    e.Cancel = true;
+                }
+            }
+            base.OnFormClosing(e);
         }
     }
 

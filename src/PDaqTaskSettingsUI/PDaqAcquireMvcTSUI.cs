@@ -12,8 +12,7 @@ namespace PDaqTest.PDaqTaskSettingsUI
     /// <summary>
     /// "Task Specific" page of the three MVC tasks. All of them choose the feedback sensor. Max Ref
     /// (Force) and MVC (EMG RMS) also choose the channel and set the attempts, attempt time and rest
-    /// time; EMG adds the RMS window. Fixed Target Force has no acquisition: it takes the target
-    /// value (and its offset) that normalisation divides by.
+    /// time; EMG adds the RMS window. Fixed Target Force has no acquisition: its run asks for the target.
     /// Every control writes straight into the PDaqAcquireMvcTaskSettings.
     /// </summary>
     public class PDaqAcquireMvcTSUI : UserControl
@@ -46,7 +45,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
             }
             comboBoxFeedbackSensor.SelectedIndex = IndexOfSensor(comboBoxFeedbackSensor.Items, settings.SensorForFeedback);
             FillChannels();
-            UpdateTargetUnits();
 
             textBoxAttempts.Text = settings.NumberOfAttempts.ToString();
             textBoxAttemptTime.Text = settings.AttemptTime.ToString();
@@ -59,9 +57,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
                 // The combo order is the order of TimeUnit: seconds, points.
                 comboBoxWindowUnit.SelectedIndex = (int)rmsSettings.RMSWindowTimeUnit;
             }
-
-            textBoxTargetValue.Text = settings.AcquiredMvcValue.HasValue ? settings.AcquiredMvcValue.Value.ToString() : "";
-            textBoxTargetOffset.Text = settings.AcquiredMvcOffset.HasValue ? settings.AcquiredMvcOffset.Value.ToString() : "0";
             mLoading = false;
         }
 
@@ -70,7 +65,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
         {
             bool rms = mType == MvcSensorType.EMG && mSettings is PDaqAcquireMvcRmsTaskSettings;
             bool acquire = mType != MvcSensorType.Fixed;
-            bool fix = mType == MvcSensorType.Fixed;
 
             // The channel is only read by the acquisition run.
             labelChannel.Visible = acquire;
@@ -79,12 +73,11 @@ namespace PDaqTest.PDaqTaskSettingsUI
 
             groupBoxAttempts.Visible = acquire;
             groupBoxRMS.Visible = rms;
-            groupBoxTarget.Visible = fix;
 
             // (Visible reads false until the control is shown, so the flags are used instead.)
             int y = groupBoxFeedback.Bottom + 6;
-            GroupBox[] boxes = { groupBoxAttempts, groupBoxRMS, groupBoxTarget };
-            bool[] shown = { acquire, rms, fix };
+            GroupBox[] boxes = { groupBoxAttempts, groupBoxRMS };
+            bool[] shown = { acquire, rms };
             for (int i = 0; i < boxes.Length; i++)
             {
                 if (!shown[i])
@@ -123,19 +116,10 @@ namespace PDaqTest.PDaqTaskSettingsUI
                 comboBoxChannel.SelectedIndex = 0;
         }
 
-        private void UpdateTargetUnits()
-        {
-            string units = null;
-            if (mSettings.SensorForFeedback != null)
-                units = mSettings.SensorForFeedback.Units();
-            labelTargetUnits.Text = string.IsNullOrEmpty(units) ? "" : units;
-        }
-
         private void comboBoxFeedbackSensor_SelectedIndexChanged(object sender, EventArgs e)
         {
             mSettings.SensorForFeedback = (SensorBase)comboBoxFeedbackSensor.SelectedItem;
             FillChannels();
-            UpdateTargetUnits();
         }
 
         private void comboBoxChannel_SelectedIndexChanged(object sender, EventArgs e)
@@ -185,60 +169,6 @@ namespace PDaqTest.PDaqTaskSettingsUI
             rmsSettings.RMSWindowTimeUnit = (PDaqTaskSettings.TimeUnit)comboBoxWindowUnit.SelectedIndex;
         }
 
-        // The target boxes are hidden but still validated for the other types, which must keep
-        // their acquired value; so they only write for Fixed.
-        private void textBoxTargetValue_Validating(object sender, CancelEventArgs e)
-        {
-            if (mType != MvcSensorType.Fixed)
-                return;
-            // Blank means no target yet: the run then asks for it.
-            if (textBoxTargetValue.Text.Trim().Length == 0)
-            {
-                mSettings.AcquiredMvcValue = null;
-                mSettings.ManuallyEnteredMVC = false;
-                textBoxTargetValue.Text = "";
-                return;
-            }
-            float value;
-            // Normalisation divides by it, so zero is refused; a negative value is a pull in the
-            // negative direction, as the acquisition run can also store.
-            if (float.TryParse(textBoxTargetValue.Text, out value) && value != 0)
-            {
-                mSettings.AcquiredMvcValue = value;
-                // Normalisation reads the offset together with the value, so a value never goes
-                // without one.
-                if (!mSettings.AcquiredMvcOffset.HasValue)
-                {
-                    float offset;
-                    mSettings.AcquiredMvcOffset = float.TryParse(textBoxTargetOffset.Text, out offset) ? offset : 0.0F;
-                }
-                mSettings.ManuallyEnteredMVC = false;
-                textBoxTargetValue.Text = value.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxTargetValue);
-                e.Cancel = true;
-            }
-        }
-
-        private void textBoxTargetOffset_Validating(object sender, CancelEventArgs e)
-        {
-            if (mType != MvcSensorType.Fixed)
-                return;
-            float value;
-            if (float.TryParse(textBoxTargetOffset.Text, out value))
-            {
-                mSettings.AcquiredMvcOffset = value;
-                textBoxTargetOffset.Text = value.ToString();
-            }
-            else
-            {
-                Sysout.FlashControl(textBoxTargetOffset);
-                e.Cancel = true;
-            }
-        }
-
         #region Layout
 
         private void InitializeComponent()
@@ -269,21 +199,12 @@ namespace PDaqTest.PDaqTaskSettingsUI
             this.comboBoxWindowUnit = MakeCombo("comboBoxWindowUnit", 150, 46, 194, 7, this.comboBoxWindowUnit_SelectedIndexChanged);
             this.comboBoxWindowUnit.Items.AddRange(new object[] { "seconds", "points" });
             this.groupBoxRMS.Controls.AddRange(new Control[] { this.labelWindow, this.textBoxRMSwidth, this.labelWindowUnit, this.comboBoxWindowUnit });
-            // Fixed target
-            this.groupBoxTarget = MakeGroup("groupBoxTarget", "Fixed Target", 3, 3, 354, 79, 3);
-            this.labelTargetValue = MakeLabel("labelTargetValue", "Target (MVC) value", 6, 22);
-            this.textBoxTargetValue = MakeTextBox("textBoxTargetValue", 150, 19, 120, 8, this.textBoxTargetValue_Validating);
-            this.labelTargetUnits = MakeLabel("labelTargetUnits", "", 276, 22);
-            this.labelTargetOffset = MakeLabel("labelTargetOffset", "Offset", 6, 49);
-            this.textBoxTargetOffset = MakeTextBox("textBoxTargetOffset", 150, 46, 120, 9, this.textBoxTargetOffset_Validating);
-            this.groupBoxTarget.Controls.AddRange(new Control[] { this.labelTargetValue, this.textBoxTargetValue, this.labelTargetUnits, this.labelTargetOffset, this.textBoxTargetOffset });
             // PDaqAcquireMvcTSUI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.groupBoxFeedback);
             this.Controls.Add(this.groupBoxAttempts);
             this.Controls.Add(this.groupBoxRMS);
-            this.Controls.Add(this.groupBoxTarget);
             this.Name = "PDaqAcquireMvcTSUI";
             this.Size = new System.Drawing.Size(360, 300);
             ArrangeForType();
@@ -310,11 +231,5 @@ namespace PDaqTest.PDaqTaskSettingsUI
         private TextBox textBoxRMSwidth;
         private Label labelWindowUnit;
         private ComboBox comboBoxWindowUnit;
-        private GroupBox groupBoxTarget;
-        private Label labelTargetValue;
-        private TextBox textBoxTargetValue;
-        private Label labelTargetUnits;
-        private Label labelTargetOffset;
-        private TextBox textBoxTargetOffset;
     }
 }

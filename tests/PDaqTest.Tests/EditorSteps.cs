@@ -22,8 +22,7 @@ namespace PDaqTest.Tests
         /// WPF and can't load under Mono; the sensor is added before that.</summary>
         public static void AddSensor(PDaqTestConfigEditor editor, SensorBase sensor)
         {
-            try { Drive.Call(editor, "AddSensor", sensor); }
-            catch (System.Reflection.TargetInvocationException e) when (e.InnerException is System.TypeLoadException) { }
+            Drive.Call(editor, "AddSensor", sensor);
             Application.DoEvents();
         }
     }

@@ -83,7 +83,7 @@ namespace PDaqTest.Tests
         }
 
         [Fact]
-        public void MvcEditorsTakeAttemptsSensorChannelRmsWindowAndFixedTarget()
+        public void MvcEditorsTakeAttemptsSensorChannelAndRmsWindow()
         {
             using (Host host = new Host())
             {
@@ -113,11 +113,7 @@ namespace PDaqTest.Tests
 
                 Control fix = TaskPage(Drop(pane, "Fixed Target Force"));
                 F<ComboBox>(fix, "comboBoxFeedbackSensor").SelectedIndex = 1;
-                Assert.False(Drive.Type(F<TextBox>(fix, "textBoxTargetValue"), "0"));
-                Assert.True(Drive.Type(F<TextBox>(fix, "textBoxTargetValue"), "120"));
-                var fixedTarget = (PDaqFixedMVCTaskSettings)host.Main.TCD.PDaqTasks[2];
-                Assert.Equal(120F, fixedTarget.AcquiredMvcValue);
-                Assert.Equal(0F, fixedTarget.AcquiredMvcOffset);
+                Assert.Equal("Force", ((PDaqFixedMVCTaskSettings)host.Main.TCD.PDaqTasks[2]).SensorForFeedback.UserAssignedName);
                 Assert.Equal("", Warnings(pane, 2));
             }
         }
@@ -250,7 +246,8 @@ namespace PDaqTest.Tests
                 F<TextBox>(tabs, "textBoxOpPrompt").Text = "Watch the knee";
                 F<TextBox>(tabs, "textBoxSubPrompt").Text = "Lift your leg";
                 F<NumericUpDown>(tabs, "numericUpDownPromptTime").Value = 3;
-                F<CheckableGroupBox>(tabs, "checkableGroupBoxSound").Checked = true;
+                Control useSound = F<CheckableGroupBox>(tabs, "checkableGroupBoxSound").Controls["titleButton"];
+                Drive.Call(useSound, "OnClick", EventArgs.Empty);
 
                 PDaqTaskSettings task = host.Main.TCD.PDaqTasks[0];
                 PDaqPromptInfo prompt = task.PromptList.Single();
@@ -272,7 +269,7 @@ namespace PDaqTest.Tests
                 Drive.Call(tabs, "textBoxPromptSound_DoubleClick", tabs, EventArgs.Empty);
                 Assert.Equal(new object[] { wav, false, false }, new object[] { prompt.AudioFile, prompt.UseTTS, prompt.UseBeep });
 
-                F<CheckableGroupBox>(tabs, "checkableGroupBoxSound").Checked = false;
+                Drive.Call(useSound, "OnClick", EventArgs.Empty);
                 Assert.Equal(new object[] { null, false, false }, new object[] { prompt.AudioFile, prompt.UseTTS, prompt.UseBeep });
             }
         }
