@@ -643,6 +643,7 @@ namespace PDaqTest
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
 				{
 					DB.Get().TestDescriptionConfigCollection.Delete(SelectedTDC);
+					mMainTest.ClearTCD();
 					LoadConfigs();
 				}
 			}
@@ -911,9 +912,10 @@ namespace PDaqTest
 				{
 					config.MetaTags.Add(dlg.OneLineText.Trim());
 					// The modified descriptor is assigned back before committing, so that the
-					// change is persisted.
+					// change is persisted; the reload then makes the tagged copy current.
 					tdc.ConfigObject = config;
 					tdc.CommitModifications();
+					this.LoadConfigs();
 				}
 			}
 		}

@@ -83,6 +83,8 @@ namespace PDaqTest.Tests
                 Drive.Click(Manager(host), "addMetadataToolStripMenuItem_Click");
                 Drive.Answer<DialogGetOneLine>(d => d.OneLineText = " Knee Study ");
                 Drive.Click(Manager(host), "addMetadataToolStripMenuItem_Click");
+                host.Main.DoingExit();
+                host.Start();
                 var tags = ((DF.TestConfigurationDescriptor)host.Main.TestDescription.GetConfigsOwned("New Test Configuration 2")[0].ConfigObject).MetaTags;
                 Assert.Equal(new[] { "Knee Study" }, tags);
 
@@ -250,6 +252,12 @@ namespace PDaqTest.Tests
                 Drive.AnswerMessageBox(DialogResult.Yes);
                 Drive.Click(Manager(host), "toolStripDeleteButton_Click");
                 Assert.Equal(new[] { "New Project 1", "New Project 2" }, Shown(host));
+                ((PDaqUserPrefs)host.Main.TestSpecificPrefs).OperatorTextSize = 17;
+                host.Main.TestDescription.Props["MasterRunNum"] = "7";
+                host.Main.DoingExit();
+                host.Start();
+                Assert.Equal(new[] { "New Project 1", "New Project 2" }, Shown(host));
+                Assert.Equal(new[] { 17, 7 }, new[] { ((PDaqUserPrefs)host.Main.TestSpecificPrefs).OperatorTextSize, host.Main.TestRunNum });
 
                 DB.Get().TestRunCollection.Add(new DBTestRun { Name = "Run 1", ProjectReference = DB.Get().ProjectCollection.First(p => p.Name == "New Project 1").Key });
                 Select(host, "New Project 1");
