@@ -377,11 +377,13 @@ namespace DF
             mPaused = false;
             DataFlowing = false;
             ReadyToPlay = true;
-            DFStorageManagerBlock.EndRun();
+            var test = CurrentTest;
+            // A preview run keeps no samples; the flag holds for that run only.
+            if (test == null || !test.IsPreviewRun) DFStorageManagerBlock.EndRun();
+            if (test != null) test.IsPreviewRun = false;
             DFOutputManagerBlock.Repaint();
             if (!report) return;
 
-            var test = CurrentTest;
             if (test == null) return;
             if (mUiContext != null && Thread.CurrentThread != mUiThread)
                 mUiContext.Post(_ => test.HandleStoppedDF(), null);

@@ -138,8 +138,10 @@ namespace PDaqTest.Tests
             using (Host host = new Host(lite: false))
             {
                 SensorTrignoDefault sensor = new SensorTrignoDefault();
+                var plot = new PDaqSimplePlotTaskSettings { RunTime = 1 };
+                plot.SensorsForOperator.Add(sensor);
                 PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor, new SensorTrignoDefault() },
-                    new PDaqSetupMonitoringTaskSettings { SensorForFeedback = sensor, OperatorPlotStyle = PDaqSetupMonitoringTaskSettings.PlotStyle.RMS });
+                    new PDaqSetupMonitoringTaskSettings { SensorForFeedback = sensor, OperatorPlotStyle = PDaqSetupMonitoringTaskSettings.PlotStyle.RMS }, plot);
                 runPane.RunTaskAt(0);
                 Assert.False(DFController.Get().DataFlowing);
                 Assert.True(Until(() => DFController.Get().DataFlowing, 6));
@@ -147,6 +149,13 @@ namespace PDaqTest.Tests
                 Assert.IsType<FilterSlidingRMS>(DFController.Get().CDPList[0].InputFilterStackBlock.FilterInstances.Single());
                 Drive.Field<Button>(Runner(host), "buttonStop").PerformClick();
                 Assert.True(Until(() => sensor.Chans.All(c => c.Active)));
+                // "Data is not saved": the preview's dataset is made, but holds no samples; the next task's are stored.
+                Assert.Empty(DB.Get().All<DBDataset>().Single().Channels);
+                runPane.RunTaskAt(1);
+                Drive.Field<Button>(Runner(host), "buttonStart").PerformClick();
+                DFController.Get().DeliverFrames(5000);
+                Assert.True(Until(() => !DFController.Get().DataFlowing));
+                Assert.Equal(2000, DB.Get().All<DBDataset>().Last().Channels.Values.First().Count);
             }
         }
     
