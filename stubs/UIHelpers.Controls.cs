@@ -147,21 +147,19 @@ namespace UIHelpers
     public class CheckableGroupBox : GroupBox
     {
         ButtonBase mTitleButton;
-        CheckableType mCheckableType;
         bool mChecked;
 
         public CheckableGroupBox()
         {
-            SetTitleButton(new CheckBox { AutoCheck = false });
+            CheckableType = CheckableType.CheckBox;
             EnableContents();
         }
 
         public CheckableType CheckableType
         {
-            get { return mCheckableType; }
+            get { return mTitleButton is RadioButton ? CheckableType.RadioButton : CheckableType.CheckBox; }
             set
             {
-                mCheckableType = value;
                 SetTitleButton(value == CheckableType.RadioButton ? (ButtonBase)new RadioButton { AutoCheck = false } : new CheckBox { AutoCheck = false });
             }
         }
@@ -169,12 +167,12 @@ namespace UIHelpers
         void SetTitleButton(ButtonBase button)
         {
             if (mTitleButton != null)
-                Controls.Remove(mTitleButton);
+                mTitleButton.Dispose();
             button.AutoSize = true;
             button.Location = new Point(8, 0);
             button.Name = "titleButton";
             button.Text = base.Text;
-            button.Click += (s, e) => Checked = mCheckableType == CheckableType.RadioButton || !Checked;
+            button.Click += (s, e) => Checked = button is RadioButton || !Checked;
             mTitleButton = button;
             SetTitleChecked();
             Controls.Add(button);
@@ -198,7 +196,7 @@ namespace UIHelpers
                 mChecked = value;
                 SetTitleChecked();
                 EnableContents();
-                if (value && mCheckableType == CheckableType.RadioButton && Parent != null)
+                if (value && mTitleButton is RadioButton && Parent != null)
                 {
                     foreach (Control sibling in Parent.Controls)
                     {

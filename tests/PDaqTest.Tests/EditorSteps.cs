@@ -18,8 +18,7 @@ namespace PDaqTest.Tests
             return host.Main.ConfigPane.ConfigEditor;
         }
 
-        /// <summary>Adds the sensor as "Add a sensor..." does. The editor then shows the sensor's details pane, which is
-        /// WPF and can't load under Mono; the sensor is added before that.</summary>
+        /// <summary>Adds the sensor as "Add a sensor..." does; the editor then shows the sensor's details pane (empty under Mono).</summary>
         public static void AddSensor(PDaqTestConfigEditor editor, SensorBase sensor)
         {
             Drive.Call(editor, "AddSensor", sensor);
