@@ -106,6 +106,8 @@ namespace PDaqTest.PDaqUI
             // saving.
             checkBoxGyroOnly.Checked = (bool) m_settingsmap["GyOnly"];
             checkBoxMagOnly.Checked = (bool) m_settingsmap["MagOnly"];
+            // Audio playback is offered only while EMG is plotted, whatever the stored values.
+            checkBoxAudioPlayback.Enabled = checkBoxEmgOnly.Checked;
 
             // The link is hidden on every refresh, so no setting here ever shows it.
             linkLabelDx.Visible = false;
@@ -143,8 +145,7 @@ namespace PDaqTest.PDaqUI
         }
 
         /// <summary>
-        /// Audio playback is enabled only while EMG is plotted. Only this handler changes Enabled,
-        /// so a loaded EMG value of false does not by itself disable the audio box.
+        /// Audio playback is enabled only while EMG is plotted; loading the boxes applies the same rule.
         /// </summary>
         private void checkBoxEmgOnly_CheckedChanged(object sender, System.EventArgs e)
         {

@@ -232,7 +232,9 @@ namespace PDaqTest.PDaqUI
             {
                 listBoxPrompts.Items.Add(promptInfo);
             }
-            if (listBoxPrompts.Items.Count > 0)
+            // As when the default prompts box is ticked, nothing is selected while the defaults are
+            // used, so the detail fields stay disabled.
+            if (listBoxPrompts.Items.Count > 0 && mSettings.UseDefaultPrompts == false)
             {
                 this.listBoxPrompts.SelectedIndex = 0;
             }
@@ -295,13 +297,14 @@ namespace PDaqTest.PDaqUI
         {
             PDaqPromptInfo newPrompt = new PDaqPromptInfo();
             // The new prompt is placed one second after the latest existing one, e.g. prompts at 3
-            // and 7 give 8; with an empty list it lands at 1.
+            // and 7 give 8; with an empty list it lands at 1. It goes no later than the time box's
+            // maximum, which rejects a larger value.
             float lastTimeSec = 0;
             foreach (PDaqPromptInfo pInfo in mSettings.PromptList)
             {
                 lastTimeSec = Math.Max(lastTimeSec, pInfo.TimeSec);
             }
-            newPrompt.TimeSec = lastTimeSec + 1;
+            newPrompt.TimeSec = Math.Min(lastTimeSec + 1, (float)numericUpDownPromptTime.Maximum);
             mSettings.PromptList.Add(newPrompt);
             PopulatePromptListBox();
         }
@@ -377,6 +380,7 @@ namespace PDaqTest.PDaqUI
             {
                 checkableGroupBoxSound.Checked = true;
                 radioButtonPlayFile.Checked = true;
+                textBoxPromptSound.Enabled = true;
                 textBoxPromptSound.Text = promptInfo.AudioFile;
             }
             // TTS is applied last so it wins the radio group if a stored prompt has UseTTS
