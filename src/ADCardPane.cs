@@ -119,6 +119,9 @@ namespace PDaqTest
             {
                 if (inputSSHandle is DaqMxAInSS)
                 {
+                    // the previous panel is disposed; Clear only removes it
+                    foreach (NITestPanelPane old in this.groupBoxAdSettings.Controls.OfType<NITestPanelPane>().ToList())
+                        old.Dispose();
                     this.groupBoxAdSettings.Controls.Clear();
                     NITestPanelPane panel = new NITestPanelPane();
                     panel.DeviceName = inputSSHandle.DeviceName;

@@ -56,14 +56,15 @@ namespace PDaqTest
             for (int i = 0; i < SensorsForOperator.Count; i++)
             {
                 var s = SensorsForOperator[i];
-                // Per-sensor settings are read before the removal check, so a removed sensor still
-                // gets its channel and 3-D checks.
+                // Per-sensor settings are read before the removal check; a removed sensor gets no
+                // channel or 3-D checks.
                 var perSensorSettings = GetPerSensorData(s);
                 if (!mainTest.TCD.PCC.Sensors.Contains(s))
                 {
                     SensorsForOperator.Remove(s);
                     // Step back so the sensor shifted into slot i is still visited.
                     i--;
+                    continue;
                 }
                 bool active = false;
                 foreach (Channel c in s.Chans)

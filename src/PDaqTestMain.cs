@@ -98,8 +98,8 @@ namespace PDaqTest
 		}
 		public override bool WantCommands()
 		{
-			// Commands are routed here only while the configuration pane has focus.
-			return ConfigPane.Focused;
+			// Commands are routed here only while the configuration pane or a control on it has focus.
+			return ConfigPane.ContainsFocus;
 		}
 		protected override void HandleCommandExecute (object sender, Command cmd)
 		{

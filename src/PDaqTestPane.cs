@@ -159,6 +159,11 @@ namespace PDaqTest
 				{
 					components.Dispose();
 				}
+				// controls removed by SetLastControl and not yet disposed
+				while (mControlsPendingDispose.Count > 0)
+				{
+					mControlsPendingDispose.Dequeue().Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}

@@ -167,11 +167,11 @@ namespace PDaqTest
                 {
                     res = d.ShowDialog(Sysout.MF);
 
-                } while (res == DialogResult.OK && !float.TryParse(d.MvcValueText, out val) && !float.TryParse(d.MvcOffsetText, out off));
+                } while (res == DialogResult.OK && (!float.TryParse(d.MvcValueText, out val) || !float.TryParse(d.MvcOffsetText, out off)));
 
                 // The values are parsed again after the loop because the out values from the loop
-                // condition are not definitely assigned there. TryParse leaves 0 on failure, so
-                // text such as "abc" is stored as 0.
+                // condition are not definitely assigned there. After OK both fields parse; after
+                // Cancel the values are not used.
                 float.TryParse(d.MvcValueText, out val);
                 float.TryParse(d.MvcOffsetText, out off);
 
@@ -189,6 +189,7 @@ namespace PDaqTest
                     s.ManuallyEnteredMVC = false;
                     s.AcquiredMvcValue = null;
                     s.AcquiredMvcOffset = null;
+                    s.Completed = false;
                     // Cancelling the dialog resets the index to this task, so the following
                     // PopulateUI selects it again instead of the next one.
                     mMainTest.TCD.CurrentTaskIndex = idx;
@@ -231,6 +232,12 @@ namespace PDaqTest
 
                     Utilities.Utilities.InvokeOpenFileVerb(c.TargetFilePath);
                 }
+                else
+                {
+                    // cancelled: the task stays to be run
+                    t.Completed = false;
+                    mMainTest.TCD.CurrentTaskIndex = idx;
+                }
 
                 // since we may not call r.RunnerDisplayed, check for it here
                 if (mMainTest.ConfigPane.CurrentPane is PDaqTaskRun.PDaqTaskRunner)
@@ -239,7 +246,7 @@ namespace PDaqTest
                 }
 
                 // Export never uses a runner, so the list is refreshed here to show the check and
-                // the advanced selection.
+                // the advanced selection (after a cancel, the task still selected).
                 mMainTest.ConfigPane.TestRunPane.PopulateUI();
 
                 return;

@@ -1532,13 +1532,12 @@ namespace PDaqTest.PDaqTaskRun
             DialogResult result;
             float val = 0;
             float offsetFloat = 0;
-            // Shows the dialog again while OK is pressed and neither field parses. If one field
-            // parses, the other is stored as 0.
+            // Shows the dialog again while OK is pressed and either field does not parse.
             do
             {
                 result = dialog.ShowDialog(Sysout.MF);
             } while (result == DialogResult.OK &&
-                (!float.TryParse(dialog.MvcValueText, out val) && !float.TryParse(dialog.MvcOffsetText, out offsetFloat)));
+                (!float.TryParse(dialog.MvcValueText, out val) || !float.TryParse(dialog.MvcOffsetText, out offsetFloat)));
             float.TryParse(dialog.MvcValueText, out val);
             float.TryParse(dialog.MvcOffsetText, out offsetFloat);
 

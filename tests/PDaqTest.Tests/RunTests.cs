@@ -257,10 +257,15 @@ namespace PDaqTest.Tests
                 {
                     asked++;
                     d.MvcValueText = "abc"; d.MvcOffsetText = "";
-                    Drive.Answer<UIHelpers.DialogGetMVC>(d2 => { asked++; d2.MvcValueText = "250"; d2.MvcOffsetText = "1.5"; });
+                    Drive.Answer<UIHelpers.DialogGetMVC>(d2 =>
+                    {
+                        asked++;
+                        d2.MvcValueText = "250"; d2.MvcOffsetText = "x";
+                        Drive.Answer<UIHelpers.DialogGetMVC>(d3 => { asked++; d3.MvcOffsetText = "1.5"; });
+                    });
                 });
                 runPane.RunTaskAt(0);
-                Assert.Equal(2, asked);
+                Assert.Equal(3, asked);
                 Assert.Equal(250f, fixedMvc.AcquiredMvcValue);
                 Assert.Equal(1.5f, fixedMvc.AcquiredMvcOffset);
                 Assert.True(fixedMvc.Completed);
@@ -269,6 +274,7 @@ namespace PDaqTest.Tests
                 runPane.RunTaskAt(0);
                 Assert.Null(fixedMvc.AcquiredMvcValue);
                 Assert.Equal(0, host.Main.TCD.CurrentTaskIndex);
+                Assert.False(fixedMvc.Completed);
 
                 fixedMvc.AcquiredMvcValue = 3;
                 Drive.Field<PDaqUI.ProtocolSequenceView>(runPane, "protocolSequenceView").SelectedIndex = 0;
@@ -314,6 +320,18 @@ namespace PDaqTest.Tests
                 Assert.False(bar.Completed);
                 Assert.Null(mvc.AcquiredMvcValue);
                 Assert.Same(runPane, host.Main.ConfigPane.CurrentPane);
+
+                mvc.ManuallyEnteredMVC = true;
+                int asked = 0;
+                Drive.Answer<UIHelpers.DialogGetMVC>(d =>
+                {
+                    asked++;
+                    d.MvcValueText = "2"; d.MvcOffsetText = "x";
+                    Drive.Answer<UIHelpers.DialogGetMVC>(d2 => { asked++; }, DialogResult.Cancel);
+                });
+                runPane.RunTaskAt(1);
+                Assert.Equal(2, asked);
+                Assert.Null(mvc.AcquiredMvcValue);
 
                 mvc.ManuallyEnteredMVC = false;
                 mvc.AcquiredMvcValue = 2;
@@ -381,6 +399,19 @@ namespace PDaqTest.Tests
                 DFController.Get().DeliverFrames(2000);
                 Assert.True(Until(() => Runner(host) == null || DFController.Get().ReadyToPlay));
                 Drive.Field<Button>(Runner(host), "buttonDone").PerformClick();
+
+                Timer cancel = new Timer { Interval = 50 };
+                cancel.Tick += (o, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible);
+                    if (f == null) return;
+                    cancel.Dispose();
+                    f.DialogResult = DialogResult.Cancel;
+                };
+                cancel.Start();
+                runPane.RunTaskAt(1);
+                Assert.False(analyze.Completed);
+                Assert.Equal(1, host.Main.TCD.CurrentTaskIndex);
 
                 Timer answer = new Timer { Interval = 50 };
                 answer.Tick += (o, e) =>

@@ -18,5 +18,16 @@ namespace PDaqTest.Tests
                 Assert.Empty(host.Main.TestDescription.GetConfigsOwned());
             }
         }
+
+        [Fact]
+        public void TheTestWantsCommandsWhileTheUserWorksInItsPane()
+        {
+            using (Host host = new Host())
+            {
+                host.Window.Activate();
+                Assert.True(Drive.Field<System.Windows.Forms.ListView>(host.Main.ConfigPane.ConfigManager, "listViewConfigs").Focus());
+                Assert.True(host.Main.WantCommands());
+            }
+        }
     }
 }
