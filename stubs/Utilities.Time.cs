@@ -19,6 +19,11 @@ namespace Utilities
             return new SampleTime((t == null ? 0 : t.mSamples) * factor);
         }
 
+        public static SampleTime operator +(SampleTime a, SampleTime b)
+        {
+            return new SampleTime((a == null ? 0 : a.mSamples) + (b == null ? 0 : b.mSamples));
+        }
+
         public double ToSeconds(TimeImagerInfo info)
         {
             int rate = info == null ? 0 : info.SampleRate;

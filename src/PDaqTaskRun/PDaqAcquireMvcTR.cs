@@ -293,9 +293,10 @@ namespace PDaqTest.PDaqTaskRun
                 }
             }
 
-            // Add the marker to mark the bar graph max value
-            mOperTimeAxis.RM.Time = new SampleTime(maxIndex + (DFController.Get().SampleRate / 2.0));
-            mOperTimeAxis.LM.Time = new SampleTime(maxIndex - (DFController.Get().SampleRate / 2.0));
+            // Add the marker to mark the bar graph max value; maxIndex counts from the axis's
+            // first time, where the data above was retrieved from.
+            mOperTimeAxis.RM.Time = mOperTimeAxis.FirstTime + new SampleTime(maxIndex + (DFController.Get().SampleRate / 2.0));
+            mOperTimeAxis.LM.Time = mOperTimeAxis.FirstTime + new SampleTime(maxIndex - (DFController.Get().SampleRate / 2.0));
 
             // Find the average of the raw data
             float raw_tot = 0;

@@ -95,6 +95,13 @@ namespace PDaqTest.PDaqTaskRun
         {
           continue;
         }
+        PerSensorSettingsDictionary data = monitorSettings.GetPerSensorData(sensor);
+        if (data.ContainsKey("LogOnly")
+         && (bool)data["LogOnly"])
+        {
+          // Sensor not being shown in UI; the count above gave it no columns.
+          continue;
+        }
         PipelineOutputBase output = null;
 
         foreach (CDPDescription plotDescr in sensor.OwnedCDPDs as List<CDPDescription>)
@@ -200,9 +207,9 @@ namespace PDaqTest.PDaqTaskRun
       }
       // The columns are laid out side by side in nested splitters. The resize handler is hooked
       // only when there is more than one column, since only then is the top control a
-      // SplitContainer.
+      // SplitContainer; with no columns the area stays empty.
       Utilities.Utilities.BuildNestedSplitter(this.panelOperatorPlotArea.Controls, copiedContainers, Orientation.Vertical);
-      if (panelOperatorPlotArea.Controls[0] is SplitContainer)
+      if (panelOperatorPlotArea.Controls.Count > 0 && panelOperatorPlotArea.Controls[0] is SplitContainer)
       {
         panelOperatorPlotArea.Controls[0].SizeChanged += new EventHandler(Utilities.Utilities.SizeChanged_Splitter);
       }

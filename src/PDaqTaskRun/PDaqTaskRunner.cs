@@ -279,6 +279,17 @@ namespace PDaqTest.PDaqTaskRun
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                // The dock manager is in components; the timers are not.
+                if (components != null)
+                    components.Dispose();
+                foreach (var timer in new[] { m_timer, m_autoStartTimer, m_nextTaskTimer, m_promptTimer })
+                {
+                    if (timer != null)
+                        timer.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
 
@@ -353,9 +364,10 @@ namespace PDaqTest.PDaqTaskRun
                     // If Analog sensor is attached, then use "AnalogSensorSettings" for setting AuxSettings
                     foreach (var s in mMainTest.TCD.PCC.Sensors)
                     {
-                        // Sensor number 17 switches to the second settings bank (index 1). The
-                        // first bank is saved before the switch so its edits are kept.
-                        if (s.Number == 17 && ss is DF.TrignoAInSS)
+                        // The first sensor numbered 17 or above switches to the second settings
+                        // bank (index 1). The first bank is saved before the switch so its edits
+                        // are kept.
+                        if (s.Number >= 17 && baseOffset == 0 && ss is DF.TrignoAInSS)
                         {
                             // save the AI subsystem changes
                             DF.Trigno.WSSettingsManager.Get().SaveSettings(true, 0);
@@ -457,16 +469,17 @@ namespace PDaqTest.PDaqTaskRun
                     // If Analog sensor is attached, then use "AnalogSensorSettings" for setting AuxSettings
                     foreach (var s in mMainTest.TCD.PCC.Sensors)
                     {
-                        // Sensor number 17 moves later sensors to bank 1, after saving bank 0.
-                        // Offsets then subtract 16, so sensor 18 maps to bit 1.
-                        if (s.Number == 17 && ss is DF.TrignoAInSS)
+                        // The first sensor numbered 17 or above moves itself and later sensors to
+                        // bank 1, after saving bank 0. Offsets then subtract 16, so sensor 17 maps
+                        // to bit 0 and sensor 18 to bit 1.
+                        if (s.Number >= 17 && baseOffset == 0 && ss is DF.TrignoAInSS)
                         {
                             // save the AI subsystem changes
                             DF.Trigno.WSSettingsManager.Get().SaveSettings(true, 0);
                             currSettings = DF.Trigno.WSSettingsManager.Get().Settings[1];
                             baseOffset = 1;
                         }
-                        else if (s is DF.SensorTrignoIMU)
+                        if (s is DF.SensorTrignoIMU)
                         {
                             // Sensor numbers are 1-based, so sensor 5 in bank 0 maps to bit 4.
                             var offset = (int)Math.Floor(s.Number);
@@ -721,13 +734,15 @@ namespace PDaqTest.PDaqTaskRun
             if (mSettings.StartDelaySec > 0 && !UseDataloggerData)
             {
                 var dlgFont = new Font(FontFamily.GenericSansSerif, ((PDaqUserPrefs)mMainTest.TestSpecificPrefs).OperatorTextSize, FontStyle.Bold);
-                var dlg = new StartWaitDialog(mSettings.StartDelaySec, dlgFont);
-                dlg.ShowDialog(Sysout.MF);
-                dlgFont.Dispose(); // DANGER, WILL ROBINSON!!
-                if (dlg.Aborted)
+                using (var dlg = new StartWaitDialog(mSettings.StartDelaySec, dlgFont))
                 {
-                    // PDaqTestMain.StartDF catches this and leaves the rep unstarted.
-                    throw new OperationCanceledException("The start was aborted.");
+                    dlg.ShowDialog(Sysout.MF);
+                    dlgFont.Dispose(); // DANGER, WILL ROBINSON!!
+                    if (dlg.Aborted)
+                    {
+                        // PDaqTestMain.StartDF catches this and leaves the rep unstarted.
+                        throw new OperationCanceledException("The start was aborted.");
+                    }
                 }
             }
 
@@ -1752,8 +1767,7 @@ namespace PDaqTest.PDaqTaskRun
 
         /// <summary>
         /// Advances the caller's channel counter only at CDPDs that begin a new group for the
-        /// sensor type, such as IMU indexes 0, 3, 6 and 9. Other types not excluded at the end
-        /// advance on every CDPD.
+        /// sensor type, such as IMU indexes 0, 3, 6 and 9. Other types advance on every CDPD.
         /// </summary>
         protected void UpdateCurrentChannelIndex(DF.SensorBase sen, DF.CDPDescription cdpd, ref int currentChannelIndex)
         {
@@ -1792,7 +1806,12 @@ namespace PDaqTest.PDaqTaskRun
                 && (!(sen is DF.SensorTetheredHybrid))
                 && (!(sen is DF.SensorTetheredGoni))
                 && (!(sen is DF.SensorTrignoGoniometerAdapter))
-                && (!(sen is DF.SensorTrignoFSR))) {
+                && (!(sen is DF.SensorTrignoFSR))
+                && (!(sen is DF.SensorTrignoIMU))
+                && (!(sen is DF.SensorTrignoTriggerAdapter))
+                && (!(sen is DF.SensorTrignoDR))
+                && (!(sen is DF.SensorTrignoGalileo))
+                && (!(sen is DF.SensorTrignoQuattro))) {
                 currentChannelIndex = currentChannelIndex + 1;
             }
         }

@@ -158,6 +158,21 @@ namespace PDaqTest.Tests
                 Assert.Equal(2000, DB.Get().All<DBDataset>().Last().Channels.Values.First().Count);
             }
         }
+
+        [Fact]
+        public void SignalPreviewOfALogOnlyFeedbackSensorOpensWithoutPlots()
+        {
+            using (Host host = new Host())
+            {
+                SensorTrignoDefault sensor = new SensorTrignoDefault();
+                var preview = new PDaqSetupMonitoringTaskSettings { SensorForFeedback = sensor };
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { sensor }, preview);
+                preview.PerSensorData = new SensorSettingsDictionary { { sensor.UserAssignedName, new PerSensorSettingsDictionary { { "LogOnly", true } } } };
+                runPane.RunTaskAt(0);
+                Assert.IsType<PDaqTaskRun.PDaqSetupMonitoringTR>(Runner(host));
+                Assert.Empty(DFController.Get().CDPList);
+            }
+        }
     
         [Fact]
         public void OffsetCompensationListsMeanAndDeviationAndSaveCorrectsLaterSamples()
@@ -475,13 +490,15 @@ namespace PDaqTest.Tests
         {
             using (Host host = new Host(lite: false))
             {
-                SensorTrignoEmg s17 = new SensorTrignoEmg(), s18 = new SensorTrignoEmg(), s19 = new SensorTrignoEmg();
+                // No sensor 17: the first sensor on the second base is 18, and it gets its bit too.
+                SensorTrignoEmg s18 = new SensorTrignoEmg(), s19 = new SensorTrignoEmg(), s20 = new SensorTrignoEmg();
                 var plot = new PDaqSimplePlotTaskSettings();
-                plot.SensorsForOperator.Add(s17);
-                PDaqTestRun runPane = StartTest(host, new SensorBase[] { s17, s18, s19 }, plot);
-                s17.Number = 17; s18.Number = 18; s19.Number = 19;
+                plot.SensorsForOperator.Add(s18);
+                PDaqTestRun runPane = StartTest(host, new SensorBase[] { s18, s19, s20 }, plot);
+                s18.Number = 18; s19.Number = 19; s20.Number = 20;
                 runPane.RunTaskAt(0);
-                Assert.Equal(0b110, DF.Trigno.WSSettingsManager.Get().Settings[1].AoHf & 0b111);
+                Assert.Equal(0b1110, DF.Trigno.WSSettingsManager.Get().Settings[1].AoHf & 0b1111);
+                Assert.Equal(new[] { 0, 1 }, DF.Trigno.WSSettingsManager.Get().SavedBases.Skip(DF.Trigno.WSSettingsManager.Get().SavedBases.Count - 2));
             }
         }
     
