@@ -119,11 +119,10 @@ namespace PDaqTest
 
             if (isHot)
             {
-                // The hot font is derived from whatever font is current, so it is bold-underline
-                // when the first hot draw happened on a selected node and stays so after, since it
-                // is created only once.
+                // The hot font is derived from the tree's own font, not the current one, so it is
+                // not bold when the first hot draw happened on a selected node.
                 if (textFontHot == null)
-                    textFontHot = new Font(font, font.Style | FontStyle.Underline);
+                    textFontHot = new Font(treeView1.Font, treeView1.Font.Style | FontStyle.Underline);
 
                 font = textFontHot;
             }
@@ -176,6 +175,7 @@ namespace PDaqTest
                     treeNodeCache.Add(e.Node.Text + "," + rectText.ToString() + "," + font.ToString() + "," + isHot.ToString(), bmp);
                 }
             }
+            sf.Dispose();
 
             // The key joins text, clip rectangle, font and hot state, so a node restyled by
             // selection or hover gets its own bitmap; the key must be built identically at add,
@@ -184,9 +184,11 @@ namespace PDaqTest
 
             // The cache is cleared wholesale once it passes 100 entries rather than evicted
             // piecemeal, so heavy hovering over many nodes rebuilds bitmaps; the bitmaps are
-            // cleared without being disposed.
+            // disposed as they are cleared.
             if (treeNodeCache.Count > 100)
             {
+                foreach (Bitmap cached in treeNodeCache.Values)
+                    cached.Dispose();
                 treeNodeCache.Clear();
             } // end if
         }
@@ -722,6 +724,7 @@ namespace PDaqTest
                         mMainTest.ConfigPane.TestRunPane.RunTaskAt(0);
                     }
                 } // end if
+                dialog.Dispose();
             }
             else
             {

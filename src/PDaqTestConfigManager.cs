@@ -112,7 +112,7 @@ namespace PDaqTest
 			this.toolStripFilterText.Control.HandleCreated += new EventHandler(Control_HandleCreated);
 
 			// The filter is application-wide, so it sees key presses meant for other screens as
-			// well. PreFilterMessage only acts while this control is Visible.
+			// well. PreFilterMessage only acts while this control is Visible. Dispose removes it.
 			Application.AddMessageFilter(this);
 		}
 
@@ -542,12 +542,15 @@ namespace PDaqTest
 
 			string orgName = listViewConfigs.Items[e.Item].Text;
 			string newName = e.Label;
+			// A cancelled edit (no label) or an unchanged name renames nothing.
+			if (newName == null || newName == orgName)
+				return;
 
 			DBProjectItem project = SelectedProject;
 			if (project != null)
 			{
-				// A project rename only changes the project's own record. A null label or a name
-				// already used by another project rejects the edit.
+				// A project rename only changes the project's own record. A name already used by
+				// another project rejects the edit.
 				if (!IsProjectNameUnique(newName) || e.Label == null)
 				{
 					Sysout.Get().DisplayUserMessage(EMessageSeverity.PopupWarning, "Please choose a unique name for your project");
@@ -1240,9 +1243,10 @@ namespace PDaqTest
 					break;
 
 				case Keys.Delete:
-					// While a label is being edited, Delete is passed through so it edits the text
+					// While a label is being edited, or the key goes anywhere but the list (the search
+					// box, a dialog over this screen), Delete is passed through so it edits the text
 					// instead of deleting the selected configuration.
-					if (!mInLabelEdit)
+					if (!mInLabelEdit && listViewConfigs.ContainsFocus)
 					{
 						this.toolStripDeleteButton_Click(this, new EventArgs());
 					}
@@ -1286,6 +1290,7 @@ namespace PDaqTest
 		{
 			if (disposing)
 			{
+				Application.RemoveMessageFilter(this);
 				if (components != null)
 				{
 					components.Dispose();

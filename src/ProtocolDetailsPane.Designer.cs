@@ -134,6 +134,7 @@ namespace PDaqTest
             this.protocolTasks.DragEnter += new System.Windows.Forms.DragEventHandler(this.protocolTasks_DragEnter);
             this.protocolTasks.DragOver += new System.Windows.Forms.DragEventHandler(this.protocolTasks_DragOver);
             this.protocolTasks.GiveFeedback += new System.Windows.Forms.GiveFeedbackEventHandler(this.allTasks_GiveFeedback);
+            this.protocolTasks.QueryContinueDrag += new System.Windows.Forms.QueryContinueDragEventHandler(this.protocolTasks_QueryContinueDrag);
             this.protocolTasks.MouseDown += new System.Windows.Forms.MouseEventHandler(this.protocolTasks_MouseDown);
             this.protocolTasks.MouseMove += new System.Windows.Forms.MouseEventHandler(this.protocolTasks_mouseDrag);
             // 

@@ -17,6 +17,7 @@ namespace PDaqTest
     {
         PDaqTestMain mMainTest;
         PDaqTaskSettings mDraggingItem;
+        int mMovedFrom = -1;
         Point mStartDrag;
         Cursor mGiveFeedbackCursor;
 
@@ -240,6 +241,9 @@ namespace PDaqTest
             if (sel != -1)
             {
                 Bitmap bitmap = availibleTasks.Items[sel].DrawToBitmap();
+                // The last drag's cursor is no longer shown, so it is released before the new one.
+                if (this.mGiveFeedbackCursor != null)
+                    this.mGiveFeedbackCursor.Dispose();
                 this.mGiveFeedbackCursor = Utilities.Utilities.CreateCursorNoResize(bitmap, bitmap.Width / 2, bitmap.Height / 2);
                 bitmap.Dispose();
                 // Clearing the pending clone makes the drop handler build a new task from the
@@ -282,7 +286,9 @@ namespace PDaqTest
                         {
                             // Only Control copies the task, and the copy gets a name unique in the
                             // list. Any other modifier, or none, moves it, so the task leaves the
-                            // data list here and its view item goes a few lines below.
+                            // data list here and its view item goes a few lines below. Its place is
+                            // kept for a drag cancelled with Escape.
+                            mMovedFrom = (ModifierKeys != Keys.Control) ? sel : -1;
                             if (ModifierKeys != Keys.Control)
                                 mMainTest.TCD.PDaqTasks.RemoveAt(sel);
                             else
@@ -291,6 +297,8 @@ namespace PDaqTest
                             // The bitmap is taken before the view item is removed, while index sel
                             // still refers to it.
                             Bitmap bitmap = protocolTasks.Items[sel].DrawToBitmap();
+                            if (this.mGiveFeedbackCursor != null)
+                                this.mGiveFeedbackCursor.Dispose();
                             this.mGiveFeedbackCursor = Utilities.Utilities.CreateCursorNoResize(bitmap, bitmap.Width / 2, bitmap.Height / 2);
                             bitmap.Dispose();
 
@@ -314,6 +322,20 @@ namespace PDaqTest
         private void protocolTasks_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = e.AllowedEffect;
+        }
+
+        /// <summary>
+        /// Escape cancels a drag: a task moved out of the sequence goes back where it was. A drop
+        /// outside the sequence, without Escape, still removes it.
+        /// </summary>
+        private void protocolTasks_QueryContinueDrag(object sender, QueryContinueDragEventArgs e)
+        {
+            if (e.EscapePressed && mDraggingItem != null && mMovedFrom != -1)
+            {
+                mMainTest.TCD.PDaqTasks.Insert(mMovedFrom, mDraggingItem);
+                mDraggingItem = null;
+                PopulateUI();
+            }
         }
 
         private void allTasks_GiveFeedback(object sender, GiveFeedbackEventArgs e)

@@ -528,9 +528,8 @@ namespace PDaqTest
         }
 
         /// <summary>
-        /// Only sensors with the same Trigno type get the mode, and this sensor is skipped. All of
-        /// them are written to the settings of this pane's base, so a matching sensor on another
-        /// base is indexed as if it were on this base.
+        /// Only sensors with the same Trigno type get the mode, and this sensor is skipped. Each of
+        /// them is written to the settings of its own base, at its slot there.
         /// </summary>
         private void btn_ApplyToAll_Click(object sender, EventArgs e)
         {
@@ -553,10 +552,13 @@ namespace PDaqTest
                     sen.dio_1 = m_node.Sensor.dio_1;
                     sen.dio_2 = m_node.Sensor.dio_2;
                     sen.dio_3 = m_node.Sensor.dio_3;
-                    sett.SensorSampleMode[(Int32)sen.Number - 1 - this.baseNum * 16] = m_node.Sensor.SensorSamplingMode;
-                    sett.DigitalOutput1[((Int32)sen.Number - 1 - this.baseNum * 16)] = m_node.Sensor.dio_1;
-                    sett.DigitalOutput2[(Int32)sen.Number - 1 - this.baseNum * 16] = m_node.Sensor.dio_2;
-                    sett.DigitalOutput3[(Int32)sen.Number - 1 - this.baseNum * 16] = m_node.Sensor.dio_3;
+                    // The sensor's own base, found from its number as the constructor finds this pane's.
+                    int senBase = (int)((sen.Number - 1) / 16);
+                    sett = WSSettingsManager.Get().Settings[senBase];
+                    sett.SensorSampleMode[(Int32)sen.Number - 1 - senBase * 16] = m_node.Sensor.SensorSamplingMode;
+                    sett.DigitalOutput1[((Int32)sen.Number - 1 - senBase * 16)] = m_node.Sensor.dio_1;
+                    sett.DigitalOutput2[(Int32)sen.Number - 1 - senBase * 16] = m_node.Sensor.dio_2;
+                    sett.DigitalOutput3[(Int32)sen.Number - 1 - senBase * 16] = m_node.Sensor.dio_3;
                     // The call passes false so that the editor is not reselected for each sensor.
                     // The sensors are sorted once after the loop ends.
                     this.UpdateSensorAlloc(sen, false);

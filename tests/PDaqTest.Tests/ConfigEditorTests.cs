@@ -35,15 +35,29 @@ namespace PDaqTest.Tests
             people.OperatorSelector.Controls[0].Text = operatorName;
         }
 
-        /// <summary>Mono runs a drag in a loop of its own until the mouse button is let go. An Escape already waiting in
-        /// the queue ends that loop at once; the drop a real drag makes inside the loop is made after it, by DropAt.</summary>
-        static void EndTheNextDragAtOnce(Control source)
+        /// <summary>Mono runs a drag in a loop of its own until the mouse button is let go. A button let go already waiting
+        /// in the queue ends that loop at once; the drop a real drag makes inside the loop is made after it, by DropAt.
+        /// With <paramref name="escape"/>, Escape is pressed instead, once the drag over the source gives its first feedback
+        /// (Mono tells the source of an Escape only when the drag is under way).</summary>
+        static void EndTheNextDragAtOnce(Control source, bool escape = false)
         {
             Assembly forms = typeof(Control).Assembly;
             Type msg = forms.GetType("System.Windows.Forms.Msg");
-            forms.GetType("System.Windows.Forms.XplatUI")
-                .GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
-                .Invoke(null, new object[] { source.Handle, Enum.ToObject(msg, 0x100), (IntPtr)Keys.Escape, IntPtr.Zero });
+            MethodInfo post = forms.GetType("System.Windows.Forms.XplatUI")
+                .GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            if (!escape)
+            {
+                post.Invoke(null, new object[] { source.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, IntPtr.Zero });
+                return;
+            }
+            Cursor.Position = source.PointToScreen(new Point(5, 5));
+            GiveFeedbackEventHandler press = null;
+            press = (s, e) =>
+            {
+                source.GiveFeedback -= press;
+                post.Invoke(null, new object[] { source.Handle, Enum.ToObject(msg, 0x100), (IntPtr)Keys.Escape, IntPtr.Zero });
+            };
+            source.GiveFeedback += press;
         }
 
         /// <summary>Holds the Ctrl key down or lets it go, as Mono's keyboard state has it.</summary>
@@ -82,9 +96,9 @@ namespace PDaqTest.Tests
         }
 
         /// <summary>Drags task <paramref name="from"/> (with Ctrl held: a copy) and drops it before task <paramref name="to"/>,
-        /// or, with no <paramref name="to"/>, outside the workflow. As in Mono's own drag, the pointer's move after the button
-        /// is let go reaches the view before the drop does.</summary>
-        static void DragTask(PDaqTestConfigEditor editor, int from, int? to, bool ctrl = false)
+        /// or, with no <paramref name="to"/>, outside the workflow, or with <paramref name="escape"/> cancels the drag. As in
+        /// Mono's own drag, the pointer's move after the button is let go reaches the view before the drop does.</summary>
+        static void DragTask(PDaqTestConfigEditor editor, int from, int? to, bool ctrl = false, bool escape = false)
         {
             ProtocolSequenceView view = Tasks(editor);
             Rectangle b = Drive.Field<Rectangle>(view.Items[from], "Bounds");
@@ -93,7 +107,7 @@ namespace PDaqTest.Tests
             HoldCtrl(ctrl);
             try
             {
-                EndTheNextDragAtOnce(view);
+                EndTheNextDragAtOnce(view, escape);
                 Drive.Call(view, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X + 40, b.Y + 30, 0));
                 Drive.Call(view, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, b.X + 40, b.Y + 30, 0));
                 if (to != null)
@@ -269,6 +283,7 @@ namespace PDaqTest.Tests
                 DragTask(editor, 1, 2);
                 DragTask(editor, 1, 0, ctrl: true);
                 DragTask(editor, 1, null);
+                DragTask(editor, 0, null, escape: true);
                 Assert.Equal(new[] { "Offset Compensation (1)", "Offset Compensation", "Analyze" }, TaskNames(host));
                 Assert.Equal(TaskNames(host), editor.ConfigTree.Nodes[3].Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.All(view.Items, i => Assert.Equal(ProtocolSequenceItem.EmblemStyle.None, i.Emblem));

@@ -238,6 +238,30 @@ namespace PDaqTest.Tests
         }
 
         [Fact]
+        public void TheDeleteKeyDeletesFromTheListButEditsTheSearchText()
+        {
+            using (Host host = new Host())
+            {
+                Drive.Click(Manager(host), "toolStripNewButton_Click");
+                Select(host, "New Test Configuration 1");
+                bool Delete(Control to)
+                {
+                    Message key = Message.Create(to.Handle, 0x100, (System.IntPtr)Keys.Delete, System.IntPtr.Zero);
+                    return ((IMessageFilter)Manager(host)).PreFilterMessage(ref key);
+                }
+                ToolStripTextBox search = Drive.Field<ToolStripTextBox>(Manager(host), "toolStripFilterText");
+                search.Focus();
+                Assert.False(Delete(search.Control));
+                Assert.Equal(new[] { "New Test Configuration 1" }, Names(host));
+
+                List(host).Focus();
+                Drive.AnswerMessageBox(DialogResult.Yes);
+                Assert.True(Delete(List(host)));
+                Assert.Empty(Names(host));
+            }
+        }
+
+        [Fact]
         public void DeleteAsksFirstAndSparesTheDefaultProjectAndProjectsWithRuns()
         {
             using (Host host = new Host())
