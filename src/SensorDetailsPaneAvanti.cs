@@ -533,7 +533,6 @@ namespace PDaqTest
         /// </summary>
         private void btn_ApplyToAll_Click(object sender, EventArgs e)
         {
-            var sett = WSSettingsManager.Get().Settings[this.baseNum];
             int selectedSensorType = SensorBase.GetTrignoSensorType(m_node.Sensor);
             int numSens = mMainTest.TCD.PCC.Sensors.Count;
             // The count is taken once before the loop, so the loop assumes UpdateSensorAlloc
@@ -554,7 +553,7 @@ namespace PDaqTest
                     sen.dio_3 = m_node.Sensor.dio_3;
                     // The sensor's own base, found from its number as the constructor finds this pane's.
                     int senBase = (int)((sen.Number - 1) / 16);
-                    sett = WSSettingsManager.Get().Settings[senBase];
+                    var sett = WSSettingsManager.Get().Settings[senBase];
                     sett.SensorSampleMode[(Int32)sen.Number - 1 - senBase * 16] = m_node.Sensor.SensorSamplingMode;
                     sett.DigitalOutput1[((Int32)sen.Number - 1 - senBase * 16)] = m_node.Sensor.dio_1;
                     sett.DigitalOutput2[(Int32)sen.Number - 1 - senBase * 16] = m_node.Sensor.dio_2;
