@@ -198,7 +198,6 @@ namespace PDaqTest
 				listViewConfigs.Items.Add(parentFolderItem);
 			}
 
-			int selectIndex = 0;
 			ListViewItem selectItem = null;
 			foreach (DBTestDescriptionConfig item in mMainTest.TestDescription.GetConfigsOwned())
 			{
@@ -253,7 +252,7 @@ namespace PDaqTest
 			// not move focus into the list.
 			if (listViewConfigs.Items.Count > 0 && !toolStripFilterText.Focused)
 			{
-				(selectItem ?? listViewConfigs.Items[selectIndex]).Selected = true;
+				(selectItem ?? listViewConfigs.Items[0]).Selected = true;
 				listViewConfigs.Select();
 			}
 
@@ -406,9 +405,8 @@ namespace PDaqTest
 					{
 						if ( pde.ExceptionType == PccDeserializeException.EPccDeserializeExceptionType.eMissingDriver )
 						{
-							string text = pde.Message;
 							UnableToLoadConfigDialog dlg = new UnableToLoadConfigDialog();
-							dlg.ErrorText = text;
+							dlg.ErrorText = pde.Message;
 
 							if ( dlg.ShowDialog(Sysout.MF) == DialogResult.OK )
 							{
@@ -1050,7 +1048,7 @@ namespace PDaqTest
 
 				//get sensor image for section item
 				Image colorSquare = Utilities.Utilities.MakeFilledBlock(32, sensor.ColorFamily);
-				Image sensorImage = Utilities.Utilities.ResizeImage((Image)(((IEMGSnapIn)sensor).Description.Icon), 28, 28, System.Drawing.Drawing2D.SmoothingMode.HighQuality);
+				Image sensorImage = Utilities.Utilities.ResizeImage(((IEMGSnapIn)sensor).Description.Icon, 28, 28, System.Drawing.Drawing2D.SmoothingMode.HighQuality);
 				Image sensorItemImage = Utilities.Utilities.OverlayImages(colorSquare, sensorImage);
 				// The overlay is a separate image, so both source images can be disposed once it
 				// has been built.
@@ -1066,20 +1064,20 @@ namespace PDaqTest
 			PrintableSection section4 = new PrintableSection("Workflow", Resources.protocol16);
 			foreach (PDaqTaskSettings task in config.PDaqTasks)
 			{
-				string AnInfoString = "";
+				string infoString = "";
 				try
 				{
-					AnInfoString = task.GetDescription();
+					infoString = task.GetDescription();
 				}
 				catch (Exception)
 				{
 					foreach (string s in task.Validate(this.mMainTest))
 					{
-						AnInfoString = AnInfoString + s + "\n";
+						infoString = infoString + s + "\n";
 					}
 				}
-				AnInfoString = AnInfoString.Trim(); //need this so it don't throw off the spacing of the section items
-				section4.SectionItems.Add(new PrintableSectionItem(task.Name, AnInfoString, task.Icon));
+				infoString = infoString.Trim(); //need this so it don't throw off the spacing of the section items
+				section4.SectionItems.Add(new PrintableSectionItem(task.Name, infoString, task.Icon));
 			}
 
 			pu.Sections.Add(section4);
