@@ -793,10 +793,10 @@ namespace PDaqTest
 
         private void treeView1_AfterExpand(object sender, TreeViewEventArgs e)
         {
-            TreeNode selectedNode = e.Node;
+            TreeNode expandedNode = e.Node;
             // Expanding any node selects its first child; this assumes every expandable node has
             // at least one child.
-            treeView1.SelectedNode = selectedNode.Nodes[0];
+            treeView1.SelectedNode = expandedNode.Nodes[0];
         }
     }
 }
