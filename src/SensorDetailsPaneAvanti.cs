@@ -36,8 +36,7 @@ namespace PDaqTest
             // Each base holds 16 sensors, so sensor numbers 1 to 16 give base 0 and 17 to 32 give
             // base 1. The subtraction of 1 makes the numbers zero-based before the integer
             // division.
-            int selectedBase = (int)((m_node.Sensor.Number - 1) / 16);
-            baseNum = selectedBase;
+            baseNum = (int)((m_node.Sensor.Number - 1) / 16);
                                     
             int selectedSensorType = SensorBase.GetTrignoSensorType(m_node.Sensor);
 
@@ -406,7 +405,7 @@ namespace PDaqTest
                 TwoLineComboBoxItem newItem = new TwoLineComboBoxItem(dbCalItem,
                     "Created: " + dbCalItem.DateCreated.ToShortDateString() + " " + dbCalItem.DateCreated.ToShortTimeString() +
                     ", Modified: " + dbCalItem.DateModified.ToShortDateString() + " " + dbCalItem.DateModified.ToShortTimeString());
-                int index = comboBoxCalibrations.Items.Add(newItem);
+                comboBoxCalibrations.Items.Add(newItem);
             }
 
             // The handler is detached while the selection is set from code. Otherwise the handler
@@ -463,7 +462,7 @@ namespace PDaqTest
         public void buttonRemoveSensor_Click(object sender, EventArgs e)
         {
             mMainTest.TCD.PCC.RemoveSensor(m_node.Sensor);
-            mMainTest.ConfigPane.ConfigEditor.PopulateUI((SensorBase)null);
+            mMainTest.ConfigPane.ConfigEditor.PopulateUI(null);
         }
 
         /// <summary>
