@@ -79,7 +79,7 @@ namespace PDaqTest.PDaqUI
 
             // The sensor must also implement IEMGSnapIn; otherwise the cast yields null and this
             // line throws.
-            pictureBox1.Image =  (System.Drawing.Image)(sensor as IEMGSnapIn).Description.Icon;
+            pictureBox1.Image =  (sensor as IEMGSnapIn).Description.Icon;
             labelSensor.Text = sensor.UserAssignedName;
 
             // Runs last so the boxes show the stored values rather than the designer defaults.

@@ -44,7 +44,7 @@ namespace PDaqTest.PDaqUI
             if (!m_settingsmap.ContainsKey("GyOnly")) { m_settingsmap.Add("GyOnly", checkBoxGyroOnly.Checked); }
             if (!m_settingsmap.ContainsKey("MagOnly")) { m_settingsmap.Add("MagOnly", checkBoxMagOnly.Checked); }
             // Throws InvalidCastException if the sensor does not implement IEMGSnapIn.
-            pictureBox1.Image = (Image)((IEMGSnapIn)sensor).Description.Icon;
+            pictureBox1.Image = ((IEMGSnapIn)sensor).Description.Icon;
             labelSensor.Text = sensor.UserAssignedName;
             // This also attaches the handlers again; every detach in it uses the same handler that
             // the designer attached, so each checkbox ends up with exactly one handler.
@@ -81,9 +81,9 @@ namespace PDaqTest.PDaqUI
 
             // The EMG box stays visible when the sensor has at least one active EMG or
             // EVRELIX_EMG channel, and is hidden only when it has neither.
-            if (m_Sensor.Chans.Where(x => x.Type == (ChannelTypes)ChannelTypes.EMG).Where(x => x.Active).Count() <= 0)
+            if (m_Sensor.Chans.Where(x => x.Type == ChannelTypes.EMG).Where(x => x.Active).Count() <= 0)
             {
-                if (m_Sensor.Chans.Where(x => x.Type == (ChannelTypes)ChannelTypes.EVRELIX_EMG).Where(x => x.Active).Count() <= 0)
+                if (m_Sensor.Chans.Where(x => x.Type == ChannelTypes.EVRELIX_EMG).Where(x => x.Active).Count() <= 0)
                 {
                     checkBoxEmgOnly.Visible = false;
                 }
@@ -91,19 +91,19 @@ namespace PDaqTest.PDaqUI
             }
             else { checkBoxEmgOnly.Visible = true; }
 
-            if (m_Sensor.Chans.Where(x => x.Type == (ChannelTypes)ChannelTypes.ACC).Where(x => x.Active).Count() <= 0)
+            if (m_Sensor.Chans.Where(x => x.Type == ChannelTypes.ACC).Where(x => x.Active).Count() <= 0)
             {
                 checkBoxAccOnly.Visible = false;
             }
             else { checkBoxAccOnly.Visible = true; }
-            if (m_Sensor.Chans.Where(x => x.Type == (ChannelTypes)ChannelTypes.GYRO).Where(x => x.Active).Count() <= 0)
+            if (m_Sensor.Chans.Where(x => x.Type == ChannelTypes.GYRO).Where(x => x.Active).Count() <= 0)
             {
                 checkBoxGyroOnly.Visible = false;
             }
             else { checkBoxGyroOnly.Visible = true; }
             // This is the last visibility check, so the early return skips nothing; a hidden box
             // keeps its Checked value and that value stays in the map.
-            if (m_Sensor.Chans.Where(x => x.Type == (ChannelTypes)ChannelTypes.MAG).Where(x => x.Active).Count() <= 0)
+            if (m_Sensor.Chans.Where(x => x.Type == ChannelTypes.MAG).Where(x => x.Active).Count() <= 0)
             {
                 checkBoxMagOnly.Visible = false;
                 return;
