@@ -20,7 +20,7 @@ namespace PDaqTest.PDaqUI
 			InitializeComponent();
 		}
 
-		public ChooseMVCorRMS(SubjectSensorSettings inSettings, PDaqTaskSettingsList mPossibleMVCTasks)
+		public ChooseMVCorRMS(SubjectSensorSettings inSettings, PDaqTaskSettingsList inPossibleMVCTasks)
 		{
 			InitializeComponent();
 			mSettings = inSettings;
@@ -43,7 +43,7 @@ namespace PDaqTest.PDaqUI
 			comboBoxMVCFrom.Items.Clear();
 			// Only MVC tasks whose feedback sensor has the same user-assigned name as this sensor
 			// are offered.
-			foreach (PDaqTaskSettings sett in mPossibleMVCTasks) {
+			foreach (PDaqTaskSettings sett in inPossibleMVCTasks) {
 				PDaqAcquireMvcTaskSettings ps = sett as PDaqAcquireMvcTaskSettings;
 				if (ps != null) {
 					if (ps.SensorForFeedback != null  && ps.SensorForFeedback.SameUserAssignedNameAs(inSettings.Sensor)) {
@@ -75,9 +75,9 @@ namespace PDaqTest.PDaqUI
 				// Non-numeric, zero or negative input is rejected; the control flashes and focus
 				// is held until a positive number is entered. Example: "0.125" is stored, "0" and
 				// "-1" are refused.
-				double baserate = Convert.ToDouble(textBoxRMSwidth.Text);
-				if (baserate > 0) {
-					mSettings.RMSWindowLength = baserate;
+				double windowLength = Convert.ToDouble(textBoxRMSwidth.Text);
+				if (windowLength > 0) {
+					mSettings.RMSWindowLength = windowLength;
 				} else {
 					throw new System.ArgumentException();
 				}
