@@ -185,8 +185,7 @@ namespace PDaqTest.PDaqUI
                 int seconds;
                 if (!int.TryParse(textBoxCountdown.Text, out seconds))
                 {
-                    TimeSpan t = TimeSpan.Parse(textBoxCountdown.Text);
-                    mSettings.CountdownAfterStopTime = t;
+                    mSettings.CountdownAfterStopTime = TimeSpan.Parse(textBoxCountdown.Text);
                 }
                 else
                 {
@@ -512,8 +511,7 @@ namespace PDaqTest.PDaqUI
             {
                 return;
             }
-            DialogResult res = openFileDialog1.ShowDialog();
-            if (res == DialogResult.OK)
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 mSettings.PromptList[listBoxPrompts.SelectedIndex].AudioFile = openFileDialog1.FileName;
                 // Detached so the TextChanged handler below does not rewrite the box while it is
