@@ -54,8 +54,8 @@ namespace PDaqTest.PDaqTaskRun
       // Plots per column, used to pick a column for each new plot. For example, 7 plots over 3
       // columns gives 2.33, truncated to 2, so plots 0-1 go to column 0, 2-3 to column 1 and 4-5
       // to column 2. Plot 6 gives 3, which Math.Min clamps to the last column. With fewer plots
-      // than columns, (int)a is 0 and every plot stays in column 0.
-      float a = (float)totalPlotCount / (float)userSettings.OperatorPlotColumns;
+      // than columns, (int)plotsPerColumn is 0 and every plot stays in column 0.
+      float plotsPerColumn = (float)totalPlotCount / (float)userSettings.OperatorPlotColumns;
       ScrollingPOC[] poc = new ScrollingPOC[userSettings.OperatorPlotColumns];
       for (int i = 0; i < poc.Length; i++)
       {
@@ -178,9 +178,9 @@ namespace PDaqTest.PDaqTaskRun
                 DrawingParameters dpCurve = MakeCurveParams(sen.ColorForChannel(cdpd));
 
                 int currentPOC = 0;
-                if ((int)a != 0)
+                if ((int)plotsPerColumn != 0)
                 {
-                  currentPOC = plotCount / (int)a;
+                  currentPOC = plotCount / (int)plotsPerColumn;
                 }
 
                 // Math.Min keeps the column index in range when the plot count is uneven.
@@ -202,9 +202,9 @@ namespace PDaqTest.PDaqTaskRun
                 // readout. AudioOutput never sets proceed, so it can sit alongside one of them.
                 foreach (string s in perSensorSettings.Keys.Where(key => (bool)perSensorSettings[key]).Where(key => BuildNewPlot(sen1, cdpd1)).Where(key => !proceed))
                 {
-                  if ((int)a != 0)
+                  if ((int)plotsPerColumn != 0)
                   {
-                    currentPOC = plotCount / (int)a;
+                    currentPOC = plotCount / (int)plotsPerColumn;
                   }
                   switch (s)
                   {
@@ -440,7 +440,7 @@ namespace PDaqTest.PDaqTaskRun
         }
       }
 
-      float a = (float)totalPlotCount / (float)userSettings.OperatorPlotColumns;
+      float plotsPerColumn = (float)totalPlotCount / (float)userSettings.OperatorPlotColumns;
       ScrollingPOC[] poc = new ScrollingPOC[userSettings.OperatorPlotColumns];
       for (int i = 0; i < poc.Length; i++)
       {
@@ -514,9 +514,9 @@ namespace PDaqTest.PDaqTaskRun
             DrawingParameters dpCurve = MakeCurveParams(sen.ColorForChannel(cdpd));
 
             int currentPOC = 0;
-            if ((int)a != 0)
+            if ((int)plotsPerColumn != 0)
             {
-              currentPOC = plotCount / (int)a;
+              currentPOC = plotCount / (int)plotsPerColumn;
             }
 
             outputMgrBlk.AddUniquePOCInstance(poc[Math.Min(currentPOC, poc.Length - 1)]);
