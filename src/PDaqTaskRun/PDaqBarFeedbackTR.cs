@@ -96,19 +96,19 @@ namespace PDaqTest.PDaqTaskRun
             #region Count Plots and Prepare Plotting Controls
 
             // Count up the number of plots being made on the operator display.
-            int totalColumnsPlotted = 0;
+            int totalPlots = 0;
             int plotIndex = 0, currentChannelIndex = 0;
             foreach(SensorBase sensor in pipeConfigs.Sensors)
             {
                 if (FindMatchIn(sensor, barFeedbackSettings.SensorsForOperator))
                 {
-                    totalColumnsPlotted += GetPlotCountForSensor(sensor);
+                    totalPlots += GetPlotCountForSensor(sensor);
                 }
             }
             // This is the number of plots that go into each operator column. For example, 6 plots
             // over 2 columns gives 3.0, so plotIndex 0–2 goes to control 0 and plotIndex 3–5 goes
             // to control 1.
-            float columnsPerPlot = totalColumnsPlotted
+            float plotsPerColumn = totalPlots
                                  / (float)barFeedbackSettings.OperatorPlotColumns;
 
             // Make the variable number of ScrollingPOCs to hold these plots.
@@ -303,14 +303,14 @@ namespace PDaqTest.PDaqTaskRun
                         DrawingParameters curvePoParams = MakeCurvePoParams(mMainTest, sensor.ColorFamily);
                         DrawingParameters curveParams = MakeCurveParams(sensor.ColorForChannel(cdp));
 
-                        // The target control is plotIndex / columnsPerPlot, clamped to the last
+                        // The target control is plotIndex / plotsPerColumn, clamped to the last
                         // control so the index never runs past the array.
                         DFController.Get().DFOutputManagerBlock.AddUniquePOCInstance(
                             operatorPlotControls[
-                                (int)Math.Min(plotIndex / columnsPerPlot, operatorPlotControls.Length - 1)]
+                                (int)Math.Min(plotIndex / plotsPerColumn, operatorPlotControls.Length - 1)]
                         );
 
-                        operatorPlotControls[Math.Min((int)(plotIndex / columnsPerPlot), operatorPlotControls.Length - 1)].Dock
+                        operatorPlotControls[Math.Min((int)(plotIndex / plotsPerColumn), operatorPlotControls.Length - 1)].Dock
                             = DockStyle.Fill;
 
 
@@ -324,7 +324,7 @@ namespace PDaqTest.PDaqTaskRun
                                                                              cdp.IChan.DisplayName,
                                                                              emgCurveOperatorPlot,
                                                                              operatorPlotControls[
-                                                                                 (int)Math.Min(plotIndex / columnsPerPlot,
+                                                                                 (int)Math.Min(plotIndex / plotsPerColumn,
                                                                                     operatorPlotControls.Length - 1)]
                                                                          );
 

@@ -145,18 +145,18 @@ namespace PDaqTest.PDaqTaskRun
                 float[] vals = new SynchronousDataGetter(stmch, quiet * ratio, rec * ratio).RetrieveData();
 
                 // find offset and rms for values
-                float offset = 0f;
-                float avgSquare = 0f;
+                float sum = 0f;
+                float sumOfSquares = 0f;
                 for (int ind = 0; ind < vals.Length; ind++)
                 {
-                    offset += vals[ind];
-                    avgSquare += vals[ind] * vals[ind];
+                    sum += vals[ind];
+                    sumOfSquares += vals[ind] * vals[ind];
                 }
                 // The offset is the mean. The deviation is the population standard deviation,
                 // computed as sqrt(E[x²] - mean²). Max clamps the small negative results that
                 // float rounding can give, and an empty window yields NaN.
-                m_chanOffset.Add(offset / vals.Length);
-                chanRmsDev.Add((float)Math.Sqrt(Math.Max(0, avgSquare / vals.Length - Math.Pow(offset / vals.Length, 2))));
+                m_chanOffset.Add(sum / vals.Length);
+                chanRmsDev.Add((float)Math.Sqrt(Math.Max(0, sumOfSquares / vals.Length - Math.Pow(sum / vals.Length, 2))));
             }
 
             m_mainCtrl.SetStatus("Select channels to update the offset and click Save", false);
