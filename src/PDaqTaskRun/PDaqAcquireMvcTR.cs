@@ -88,7 +88,7 @@ namespace PDaqTest.PDaqTaskRun
             DFController.Get().DFInputFilterStackBlock.ClearStack();
             DFController.Get().DFOutputFilterStackBlock.ClearStack();
 
-            SensorBase sensorForFeedback = settings.SensorForFeedback as SensorBase;
+            SensorBase sensorForFeedback = settings.SensorForFeedback;
             int chanIndex = settings.chanIdex;
             DFFilterBase sharedRmsFilter = null;
             mMvcChannelDataPath = null;
@@ -276,8 +276,8 @@ namespace PDaqTest.PDaqTaskRun
         {
             OutputManagerChannel mvcChannelForAnalysis = DFController.Get().DFOutputManagerBlock.GetOChanForCDP(mMvcChannelDataPath);
             ChannelBase mvcChannelForAnalysis_raw = DFController.Get().DFOutputManagerBlock.GetOChanForCDP(mMvcChannelDataPath_raw);
-            float[] dataValues = new SynchronousDataGetter((ChannelBase)mvcChannelForAnalysis, mOperTimeAxis.FirstTime, DFController.Get().CurrentDFTime).RetrieveData();
-            float[] dataValues_raw = new SynchronousDataGetter((ChannelBase)mvcChannelForAnalysis_raw, mOperTimeAxis.FirstTime, DFController.Get().CurrentDFTime).RetrieveData();
+            float[] dataValues = new SynchronousDataGetter(mvcChannelForAnalysis, mOperTimeAxis.FirstTime, DFController.Get().CurrentDFTime).RetrieveData();
+            float[] dataValues_raw = new SynchronousDataGetter(mvcChannelForAnalysis_raw, mOperTimeAxis.FirstTime, DFController.Get().CurrentDFTime).RetrieveData();
 
             // Find the max value in the smoothed data     
             float maxVal = float.MinValue;

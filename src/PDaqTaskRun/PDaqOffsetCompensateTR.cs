@@ -192,7 +192,7 @@ namespace PDaqTest.PDaqTaskRun
             for (int i = 0; i < DFController.Get().CDPList.Count; i++)
             {
                 DFController.Get().DFStorageManagerBlock.GetSTMChanForCDP(
-                    DFController.Get().CDPList[i]).OriginChannel.ExternalOffset = 0;;
+                    DFController.Get().CDPList[i]).OriginChannel.ExternalOffset = 0;
             }
         }
 

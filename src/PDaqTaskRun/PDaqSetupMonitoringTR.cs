@@ -35,7 +35,7 @@ namespace PDaqTest.PDaqTaskRun
       PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSetupMonitoringTaskSettings monitorSettings = (PDaqSetupMonitoringTaskSettings)mSettings;
-      SensorBase sensorForFeedback = (SensorBase)monitorSettings.SensorForFeedback;
+      SensorBase sensorForFeedback = monitorSettings.SensorForFeedback;
 
       // The plots are counted before any are built so the column count is known in advance.
       // Sensors other than the feedback sensor and LogOnly sensors add nothing.
@@ -89,7 +89,7 @@ namespace PDaqTest.PDaqTaskRun
       int plotNumber = 0;
       int channelIndex = 0;
 
-      foreach (SensorBase sensor in pcc.Sensors as List<SensorBase>)
+      foreach (SensorBase sensor in pcc.Sensors)
       {
         if (!sensor.SameUserAssignedNameAs(sensorForFeedback))
         {
@@ -104,21 +104,21 @@ namespace PDaqTest.PDaqTaskRun
         }
         PipelineOutputBase output = null;
 
-        foreach (CDPDescription plotDescr in sensor.OwnedCDPDs as List<CDPDescription>)
+        foreach (CDPDescription plotDescr in sensor.OwnedCDPDs)
         {
           // The same list index selects both the channel description and its channel in Chans, so
           // the two lists are assumed to line up one to one.
-          if (!sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Active)
+          if (!sensor.Chans[sensor.OwnedCDPDs.IndexOf(plotDescr)].Active)
           {
             //if the channel is not active we should not createt a plot.
             continue;
           }
-          if (sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Type != DF.Trigno.ChannelTypes.EMG
-            && sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Type != DF.Trigno.ChannelTypes.EVRELIX_EMG)
+          if (sensor.Chans[sensor.OwnedCDPDs.IndexOf(plotDescr)].Type != DF.Trigno.ChannelTypes.EMG
+            && sensor.Chans[sensor.OwnedCDPDs.IndexOf(plotDescr)].Type != DF.Trigno.ChannelTypes.EVRELIX_EMG)
           {
             // Non-EMG channels are switched off on the sensor itself, not just left out of the
             // plot, so the change lasts beyond this screen.
-            sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].Active = false;
+            sensor.Chans[sensor.OwnedCDPDs.IndexOf(plotDescr)].Active = false;
             continue;
           }
 
@@ -136,7 +136,7 @@ namespace PDaqTest.PDaqTaskRun
           {
             // Always filter in feedback channel.
             FilterSlidingRMS rmsFilter = MakeRMSFilter(monitorSettings.RMSWindowLength, monitorSettings.RMSWindowTimeUnit,
-              (int)(sensor.Chans[((List<CDPDescription>)sensor.OwnedCDPDs).IndexOf(plotDescr)].SamplesPerFrame * 74.07407407407408),
+              (int)(sensor.Chans[sensor.OwnedCDPDs.IndexOf(plotDescr)].SamplesPerFrame * 74.07407407407408),
               monitorSettings.UseSlewRateLimiting);
 
             DFFilterBase newFilterInstance = DFController.Get().DFInputFilterStackBlock.AddFilter(rmsFilter);
@@ -156,7 +156,7 @@ namespace PDaqTest.PDaqTaskRun
           DrawingParameters curveParams = PDaqTaskRunner.MakeCurveParams(sensor.ColorForChannel(plotDescr));
 
           // Plots fill container left to right, top to bottom.
-          DFController.Get().DFOutputManagerBlock.AddUniquePOCInstance((PipelineOutputContainerBase)pocs[Math.Min((int)(plotNumber / plotsPerContainer), pocs.Length - 1)]);
+          DFController.Get().DFOutputManagerBlock.AddUniquePOCInstance(pocs[Math.Min((int)(plotNumber / plotsPerContainer), pocs.Length - 1)]);
 
           pocs[Math.Min((int)(plotNumber / plotsPerContainer), pocs.Length - 1)].Dock = DockStyle.Fill;
           if (BuildNewPlot(sensor, plotDescr))

@@ -1618,12 +1618,11 @@ namespace PDaqTest.PDaqTaskRun
             // Count ***IGNORES*** the subject expectations configuration, the sensor feedback setting,
             //      the sensor task settings (specific settings to override this defaults), AND the
             //      which-channel-to-plot settings on various task settings!
-            var retVal = sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.EMG && x.Active).Count()
+            return sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.EMG && x.Active).Count()
                 + sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.ACC && x.Active).Count()
                 + (sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.PRIMARY_ENVELOPE && x.Active).Count() > 0 ? 1 : 0)
                 + (sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.SECONDARY_ENVELOPE && x.Active).Count() > 0 ? 1 : 0)
                 + (sen.Chans.Where(x => x.Type == DF.Trigno.ChannelTypes.AC_ENVELOPE && x.Active).Count() > 0 ? 1 : 0);
-            return retVal;
         }
 
         protected static Int32 GetPlotCountForUserConfiguredSensor(DF.SensorBase sen, Base.PerSensorSettingsDictionary settings)
