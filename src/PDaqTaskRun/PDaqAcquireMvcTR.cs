@@ -109,7 +109,7 @@ namespace PDaqTest.PDaqTaskRun
 
                         if (sn.SameUserAssignedNameAs(sensorForFeedback))
                         {
-                            ChannelDataPath tmpCDP = null;
+                            ChannelDataPath rawCDP = null;
                             // snoffset counts the inactive channels skipped so far, so chanIndex
                             // counts only active channels. The one active channel at that position
                             // is kept, and every other active channel of this sensor is switched
@@ -124,8 +124,8 @@ namespace PDaqTest.PDaqTaskRun
                                 // raw signal, used later for the offset average. The second,
                                 // renamed ".rms", carries the filtered signal that drives the
                                 // plots and the MVC value.
-                                tmpCDP = cdpd.MakeCDP(); // This populates the daq task!!
-                                DFController.Get().AddCDP(tmpCDP);
+                                rawCDP = cdpd.MakeCDP(); // This populates the daq task!!
+                                DFController.Get().AddCDP(rawCDP);
                                 ChannelDataPath newCDP = cdpd.MakeCDP();
                                 newCDP.Name += ".rms";
 
@@ -161,7 +161,7 @@ namespace PDaqTest.PDaqTaskRun
                                     DFController.Get().DFOutputManagerBlock.AddUniquePOCInstance(operatorMainPlot);
                                     operatorMainPlot.Dock = DockStyle.Fill;
                                     mPoCurveInstance.DrawingParameters = poDP;
-                                    tmpCDP.OutputManagerBlock.AddStrip((int)ChannelDataPath.EStripType.kOperator,
+                                    rawCDP.OutputManagerBlock.AddStrip((int)ChannelDataPath.EStripType.kOperator,
                                         sn.OwnedCDPDs.IndexOf(cdpd), mPoCurveInstance, mPoCurveInstance.MainPort, poCurveOChanDP);
 
                                     poCurveOChanDP = PDaqTaskRunner.MakeCurveParams(sn.ColorFamily);
@@ -188,7 +188,7 @@ namespace PDaqTest.PDaqTaskRun
                                 // The first ".rms" path stays the MVC source. The raw path is
                                 // overwritten by each match, so the last one wins.
                                 if (mMvcChannelDataPath == null) mMvcChannelDataPath = newCDP;
-                                mMvcChannelDataPath_raw = tmpCDP;
+                                mMvcChannelDataPath_raw = rawCDP;
                             }
                         }
                     }
