@@ -61,8 +61,7 @@ namespace PDaqTest.PDaqTaskRun
         {
             base.ConfigureThePipe();
 
-            // The rig database and pipeline configurations both come from the main test's TCD.
-            PDaqTCD rigDataBase = mMainTest.TCD;
+            // The pipeline configurations come from the main test's TCD.
             PipelineConfigurationCollection pipeConfigs = mMainTest.TCD.PCC;
             PDaqBarFeedbackTaskSettings barFeedbackSettings = (PDaqBarFeedbackTaskSettings)mSettings;
 

@@ -32,7 +32,6 @@ namespace PDaqTest.PDaqTaskRun
     {
       base.ConfigureThePipe();
 
-      PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSetupMonitoringTaskSettings monitorSettings = (PDaqSetupMonitoringTaskSettings)mSettings;
       SensorBase sensorForFeedback = monitorSettings.SensorForFeedback;

@@ -34,7 +34,6 @@ namespace PDaqTest.PDaqTaskRun
     {
       base.ConfigureThePipe();
 
-      PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSimplePlotTaskSettings userSettings = (PDaqSimplePlotTaskSettings)mSettings;
       POPlotCurveHWAcc poCurveHWAcc = new POPlotCurveHWAcc();
@@ -423,7 +422,6 @@ namespace PDaqTest.PDaqTaskRun
       // This runs the base configuration of the live pipe before building the download layout.
       base.ConfigureThePipe();
 
-      PDaqTCD tcd = mMainTest.TCD;
       PipelineConfigurationCollection pcc = mMainTest.TCD.PCC;
       PDaqSimplePlotTaskSettings userSettings = (PDaqSimplePlotTaskSettings)mSettings;
       POPlotCurveHWAcc poCurveHWAcc = new POPlotCurveHWAcc();
