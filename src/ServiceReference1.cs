@@ -1,4 +1,4 @@
-// The message classes named by the WebServiceSoap contract in sxsdr243.CatCasters.cs; nothing calls that contract.
+// The message classes named by the WebServiceSoap contract in PDaqTestTypes.cs; nothing calls that contract.
 namespace PDaqTest.ServiceReference1
 {
     public class AddUpdateRecordRequest
