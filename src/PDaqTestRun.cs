@@ -151,13 +151,13 @@ namespace PDaqTest
                 // no need for a runner - display the input box to get the info
                 PDaqFixedMVCTaskSettings s = (PDaqFixedMVCTaskSettings)t;
 
-                string str1 = "";
+                string mvcValue = "";
                 // A null (not yet acquired) value is shown as an empty field, not as 0.
-                if (s.AcquiredMvcValue != null) str1 = s.AcquiredMvcValue.Value.ToString();
-                string str2 = "";
-                if (s.AcquiredMvcOffset != null) str2 = s.AcquiredMvcOffset.Value.ToString();
+                if (s.AcquiredMvcValue != null) mvcValue = s.AcquiredMvcValue.Value.ToString();
+                string mvcOffset = "";
+                if (s.AcquiredMvcOffset != null) mvcOffset = s.AcquiredMvcOffset.Value.ToString();
 
-                DialogGetMVC d = new DialogGetMVC(t.Name, str1, str2, false, s.SensorForFeedback);
+                DialogGetMVC d = new DialogGetMVC(t.Name, mvcValue, mvcOffset, false, s.SensorForFeedback);
                 DialogResult res;
 
                 float val;
