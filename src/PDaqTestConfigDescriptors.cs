@@ -549,7 +549,7 @@ namespace PDaqTest
             float curTime = 0.0F;
             // Each attempt takes 5 s lead, "Pull!", AttemptTime seconds, "Relax", then 5 s rest.
             // With AttemptTime 3, the prompts fall at 5/8, 18/21 and 31/34 s.
-            for (int num = 1; num <= NumberOfAttempts; num++)
+            for (int attempt = 1; attempt <= NumberOfAttempts; attempt++)
             {
                 curTime += 5;
 
